@@ -26,7 +26,7 @@ namespace YourAssistant4Outlook
                 TreeNode node = new TreeNode();
                 node.Text = store.Name;
                 node.Name = store.Id.ToString();
-                if (store.Type == Senders_Db.MessageStoreType.mstPST)
+                if (store.Type != Microsoft.Office.Interop.Outlook.OlExchangeStoreType.olNotExchange)
                 {
                     node.ImageIndex = node.SelectedImageIndex = 0;
                 }

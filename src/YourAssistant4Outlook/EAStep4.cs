@@ -8,9 +8,10 @@ using YourAssistant4Outlook.Senders_Db;
 namespace YourAssistant4Outlook {
 	/// <summary>
 	/// Kinds of progress reports the workers send: total folder count for a store, start of a
-	/// folder with its item count, and each email handled.
+	/// folder with its item count, and each email handled. setupFolders, as the analysis sends it,
+	/// and reportStoreItems are the same message.
 	/// </summary>
-	public enum WorkerProgressMessage { reportStoreItems, reportFolder, reportNextEmail }
+	public enum WorkerProgressMessage { setupFolders, reportStoreItems = setupFolders, reportFolder, reportNextEmail }
 	public class WorkerProgressStruct {
 		public WorkerProgressMessage m_message;
 		public int m_value;
@@ -139,6 +140,8 @@ namespace YourAssistant4Outlook {
 			return false;
 		}
 		public override bool OnBeforeMoveBack() {
+			// The stores are listed again, from the first one, when the step is shown next.
+			m_messageStores = null;
 			return true;
 		}
 
@@ -152,7 +155,7 @@ namespace YourAssistant4Outlook {
 		/// Until every store is done, Next leads back to this same step so the next store can be
 		/// handled.
 		/// </summary>
-		public override EAGenericStep NextPage { get { return m_allDone ? m_parent.m_step5 : m_parent.m_step4; } }
+		public override EAGenericStep NextPage { get { return m_allDone ? (EAGenericStep)m_parent.m_step5 : m_parent.m_step4; } }
 		public override EAGenericStep PrevPage { get { return m_parent.m_step3; } }
 
 		public override bool CanMoveNext {

@@ -14,7 +14,13 @@ namespace YourAssistant4Outlook {
     internal sealed partial class Globals {
         
         // The static variables that hold references to the actual generated classes.
+        private static global::YourAssistant4Outlook.ThisAddIn _ThisAddIn;
+        
+        private static global::Microsoft.Office.Tools.Outlook.Factory _factory;
+        
         private static global::YourAssistant4Outlook.ThisRibbonCollection _ThisRibbonCollection;
+        
+        private static global::YourAssistant4Outlook.ThisFormRegionCollection _ThisFormRegionCollection;
         
         // This class should not be instantiated.
         private Globals() {

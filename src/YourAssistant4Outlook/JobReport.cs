@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Microsoft.Win32;
 
@@ -163,6 +164,66 @@ namespace YourAssistant4Outlook
             }
 
             m_status = errors ? Result.finishedWithErrors : Result.finishedSuccessfully;
+        }
+
+        /// <summary>
+        /// Text of a report status, as the report history and the report mail show it.
+        /// </summary>
+        public static string StatusText(Result status)
+        {
+            switch (status)
+            {
+                case Result.finishedSuccessfully:
+                    return ResourceString.Get("TEXT_67");
+                case Result.finishedWithErrors:
+                    return ResourceString.Get("TEXT_68");
+                case Result.finishedByFailure:
+                    return ResourceString.Get("TEXT_69");
+                default:
+                    return ResourceString.Get("TEXT_66");
+            }
+        }
+
+        /// <summary>
+        /// Text of a report item type, as the report history and the report mail show it.
+        /// </summary>
+        public static string ItemTypeText(JobReportItem.JobReportItemType type)
+        {
+            switch (type)
+            {
+                case JobReportItem.JobReportItemType.information:
+                    return ResourceString.Get("TEXT_70");
+                case JobReportItem.JobReportItemType.error:
+                    return ResourceString.Get("TEXT_71");
+                case JobReportItem.JobReportItemType.failure:
+                    return ResourceString.Get("TEXT_72");
+                default:
+                    return "";
+            }
+        }
+
+        /// <summary>
+        /// The report as plain text for the report mail: job, times and status, then one line per
+        /// item in index order.
+        /// </summary>
+        public string ToText()
+        {
+            StringBuilder str = new StringBuilder();
+
+            str.AppendFormat(ResourceString.Get("TEXT_36"), m_jobName);
+            str.AppendLine();
+            str.AppendFormat(ResourceString.Get("TEXT_37"), m_startTime, m_finishTime);
+            str.AppendLine();
+            str.AppendFormat(ResourceString.Get("TEXT_73"), StatusText(m_status));
+            str.AppendLine();
+            str.AppendLine();
+
+            foreach (JobReportItem item in this.OrderBy(i => i.Index))
+            {
+                str.AppendLine(ItemTypeText(item.Type) + ": " + item.Text);
+            }
+
+            return str.ToString();
         }
 
         /// <summary>

@@ -23,6 +23,12 @@ namespace YourAssistant4Outlook
         internal RibbonMenu menuOtherFolders;
         internal RibbonButton button4;
 
+        public MailReadRibbonEx()
+            : base(Globals.Factory.GetRibbonFactory())
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Runs each time the read ribbon loads for an inspector and rebuilds the controls from the
         /// current item's sender. Any other item type leaves the controls as designed.
@@ -377,6 +383,14 @@ namespace YourAssistant4Outlook
             this.box1.PerformLayout();
             this.box2.ResumeLayout(false);
             this.box2.PerformLayout();
+        }
+    }
+
+    partial class ThisRibbonCollection
+    {
+        internal MailReadRibbonEx MailReadRibbonEx
+        {
+            get { return this.GetRibbon<MailReadRibbonEx>(); }
         }
     }
 }

@@ -40,8 +40,9 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
-                // On failure the message is shown and null is returned, so callers get no icon.
-                MessageBox.Show(e.Message);
+                // On failure the message goes to the debug output and null is returned, so
+                // callers get no icon.
+                System.Diagnostics.Debug.WriteLine(e.Message);
             }
 
             return icoObj;

@@ -614,6 +614,26 @@ namespace YourAssistant4Outlook
 
             m_report.SetFinished(m_startTime, m_failure);
 
+            // With "send report by e-mail" the report goes to the current user. A failure to send
+            // is noted in the saved report.
+            if (m_jobPlan.SendEmail)
+            {
+                try
+                {
+                    Microsoft.Office.Interop.Outlook._NameSpace outNS = Globals.ThisAddIn.Application.GetNamespace("MAPI");
+                    Microsoft.Office.Interop.Outlook.MailItem mail = Globals.ThisAddIn.Application.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) as Microsoft.Office.Interop.Outlook.MailItem;
+
+                    mail.Subject = String.Format(ResourceString.Get("TEXT_76"), m_report.JobName);
+                    mail.Body = m_report.ToText();
+                    mail.Recipients.Add(outNS.CurrentUser.Address);
+                    mail.Send();
+                }
+                catch (Exception exc)
+                {
+                    m_report.AddError(ResourceString.Get("TEXT_75"), exc.Message.ToString());
+                }
+            }
+
             Globals.ThisAddIn.ArchivingManager.Save(m_report);
 
             if (m_jobPlan.IsRepeatable)

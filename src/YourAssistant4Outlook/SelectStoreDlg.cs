@@ -38,7 +38,7 @@ namespace YourAssistant4Outlook
         }
 
         /// <summary>
-        /// Unknown turns off type filtering and also lists stores that have no database record; set
+        /// mstAny turns off type filtering and also lists stores that have no database record; set
         /// it before the form is shown.
         /// </summary>
         public SortMessageStoreType StoreType
@@ -96,12 +96,12 @@ namespace YourAssistant4Outlook
                 bool found = false;
                 MessageStoreInfo storeInfo = null;
                 Globals.ThisAddIn.Db.MessageStores.GetStoreByMapiID(store.MapiID, out storeInfo);
-                // When the type is not Unknown, this condition guarantees storeInfo is not null
+                // When the type is not mstAny, this condition guarantees storeInfo is not null
                 // for the IsStoreOfType call below.
-                if ((storeInfo != null) || (m_type == SortMessageStoreType.Unknown))
+                if ((storeInfo != null) || (m_type == SortMessageStoreType.mstAny))
                 {
                     if ((cbDisplayAll.Checked == true) || 
-                       (m_type == SortMessageStoreType.Unknown) ||
+                       (m_type == SortMessageStoreType.mstAny) ||
                        (Globals.ThisAddIn.Db.IsStoreOfType(storeInfo.Id, m_type)))
                     {
                         // If store taken into account, then check if it's not already excluded
@@ -123,7 +123,7 @@ namespace YourAssistant4Outlook
                             // each store Id.
                             node.Name = store.Id.ToString();
                             node.Tag  = store;
-                            if (store.Type == MessageStoreType.ExchangeMailbox)
+                            if (store.Type != Microsoft.Office.Interop.Outlook.OlExchangeStoreType.olNotExchange)
                             {
                                 // Index 0 and 1 match the Exchange and other images in the
                                 // ImageList order.

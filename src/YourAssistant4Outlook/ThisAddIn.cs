@@ -20,6 +20,47 @@ namespace YourAssistant4Outlook
 {
     public sealed partial class ThisAddIn
     {
+        private YourAssistant4Outlook.Senders_Db.SendersDb m_sendersDb = null;
+        private YourAssistant4Outlook.Config.Configuration m_config = null;
+        private ArchivingManager m_archivingManager = null;
+
+        private string m_instanceId = null;
+        private string m_instanceGuid = null;
+        private string m_licencedTo = null;
+        private Status m_status = Status.Unknown;
+        private DateTime m_trialPeriodExpireOn;
+        private System.Globalization.CultureInfo m_defaultCulture = null;
+
+        private Microsoft.Office.Interop.Outlook.Application m_application = null;
+        private Explorer m_explorer = null;
+        private SenderProfile m_selectedSenderProfile = null;
+        private uint m_skipSelectionChange = 0;
+        private List<RibbonButton> m_sortOthers = null;
+        private List<MAPIFolder> m_archiveFolders = null;
+
+        // Folder history: m_goBackIndex is the position of the current folder in m_browsePath.
+        private List<MAPIFolder> m_browsePath = null;
+        private int m_goBackIndex = 0;
+        private bool m_browseGoingBack = false;
+        private bool m_browseGoingForward = false;
+
+        private CommandBarPopup m_addinMenuBar = null;
+        private CommandBarButton m_menuEmailAnalyzer = null;
+        private CommandBarButton m_menuMaintain = null;
+        private CommandBarButton m_menuConfig = null;
+
+        private CommandBar m_addinToolBar = null;
+        private CommandBarButton m_toolbarSortMessage = null;
+        private CommandBarPopup m_toolbarSortMessagePopup = null;
+        private CommandBarButton m_toolbarAddSender = null;
+        private CommandBarButton m_toolbarEmailAnalyzer = null;
+        private CommandBarButton m_toolbarMaintain = null;
+        private CommandBarButton m_toolbarConfig = null;
+        private CommandBarButton m_toolbarGoBack = null;
+        private CommandBarButton m_toolbarGoForward = null;
+        private CommandBarPopup m_toolbarGoSortFolders = null;
+        private CommandBarPopup m_toolbarGoArchives = null;
+
         public YourAssistant4Outlook.Senders_Db.SendersDb Db
         {
             get
@@ -154,6 +195,69 @@ namespace YourAssistant4Outlook
             {
                 return m_toolbarSortMessagePopup.Enabled;
             }
+        }
+
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            SetCulture();
+            CheckStatus();
+            LoadConfiguration();
+            LoadDatabase();
+
+            m_application = this.Application;
+            m_explorer = m_application.ActiveExplorer();
+            m_sortOthers = new List<RibbonButton>();
+            m_archiveFolders = new List<MAPIFolder>();
+            m_browsePath = new List<MAPIFolder>();
+            m_browsePath.Add(m_explorer.CurrentFolder);
+            m_goBackIndex = 0;
+
+            // An expired or disabled add-in offers only the configuration, where a licence can be
+            // entered; the commands that work on mail are neither shown nor run.
+            bool mailCommands = m_status != Status.Expired && m_status != Status.Disabled;
+
+            // Add-in menu; AddMenuCommand inserts each command at the top.
+            m_addinMenuBar = (CommandBarPopup)m_explorer.CommandBars.ActiveMenuBar.Controls.Add(MsoControlType.msoControlPopup, missing, missing, missing, true);
+            m_addinMenuBar.Tag = "YourAssistantMenu";
+            m_addinMenuBar.Visible = true;
+            AddMenuCommand(ref m_menuConfig, "YourAssistantMenuConfig", ResourceString.Get("TEXT_47"), ResourceImages.Config, OnCmdConfig);
+            AddMenuCommand(ref m_menuMaintain, "YourAssistantMenuMaintain", ResourceString.Get("TEXT_46"), ResourceImages.Maintain, OnCmdMaintain, mailCommands);
+            AddMenuCommand(ref m_menuEmailAnalyzer, "YourAssistantMenuAnalyzer", ResourceString.Get("TEXT_45"), ResourceImages.Analyzer, OnCmdEmailAnalyzer, mailCommands);
+
+            // Add-in toolbar
+            m_addinToolBar = m_explorer.CommandBars.Add(ResourceString.Get("TEXT_43"), MsoBarPosition.msoBarTop, false, true);
+            AddToolBarButton(ref m_toolbarSortMessage, ResourceString.Get("TEXT_44"), ResourceString.Get("TEXT_49"), ResourceImages.Sort, "YourAssistantSort",
+                             OnCmdSortMessage, isVisible: mailCommands, isEnabled: false);
+            AddToolBarPopup(ref m_toolbarSortMessagePopup, "YourAssistantSortPopup", mailCommands, false);
+            AddToolBarButton(ref m_toolbarAddSender, ResourceString.Get("TEXT_125"), ResourceString.Get("TEXT_50"), ResourceImages.AddSender, "YourAssistantAddSender",
+                             OnCmdAddSender, isVisible: mailCommands, isEnabled: false);
+            AddToolBarButton(ref m_toolbarEmailAnalyzer, ResourceString.Get("TEXT_51"), ResourceString.Get("TEXT_53"), ResourceImages.Analyzer, "YourAssistantAnalyzer",
+                             OnCmdEmailAnalyzer, isVisible: mailCommands, isEnabled: mailCommands, beginGroup: true);
+            AddToolBarButton(ref m_toolbarMaintain, ResourceString.Get("TEXT_52"), ResourceString.Get("TEXT_54"), ResourceImages.Maintain, "YourAssistantMaintain",
+                             OnCmdMaintain, isVisible: mailCommands, isEnabled: mailCommands);
+            AddToolBarButton(ref m_toolbarConfig, ResourceString.Get("TEXT_47"), ResourceString.Get("TEXT_47"), ResourceImages.Config, "YourAssistantConfig",
+                             OnCmdConfig);
+            AddToolBarButton(ref m_toolbarGoBack, ResourceString.Get("TEXT_121"), ResourceString.Get("TEXT_117"), ResourceImages.GoBack, "YourAssistantGoBack",
+                             OnCmdGoBack, isEnabled: false, beginGroup: true);
+            AddToolBarButton(ref m_toolbarGoForward, ResourceString.Get("TEXT_122"), ResourceString.Get("TEXT_118"), ResourceImages.GoForward, "YourAssistantGoForward",
+                             OnCmdGoForward, isEnabled: false);
+            AddToolBarPopup(ref m_toolbarGoSortFolders, "YourAssistantGoSortFolders", true, false, ResourceString.Get("TEXT_123"));
+            AddToolBarPopup(ref m_toolbarGoArchives, "YourAssistantGoArchives", true, false, ResourceString.Get("TEXT_124"));
+            m_addinToolBar.Visible = true;
+            Bars_SetCulture();
+
+            m_explorer.BeforeFolderSwitch += new ExplorerEvents_10_BeforeFolderSwitchEventHandler(ThisAddIn_BeforeFolderSwitch);
+            m_explorer.FolderSwitch += new ExplorerEvents_10_FolderSwitchEventHandler(ThisAddIn_FolderSwitch);
+            ThisAddIn_FolderSwitch();
+            if (mailCommands)
+            {
+                m_explorer.SelectionChange += new ExplorerEvents_10_SelectionChangeEventHandler(ThisAddIn_SelectionChange);
+                m_application.NewMailEx += new ApplicationEvents_11_NewMailExEventHandler(ThisAddIn_NewMail);
+                ThisAddIn_SelectionChange();
+            }
+
+            StartArchivingManager();
+            CheckLatestVersion();
         }
 
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
@@ -1631,6 +1735,36 @@ namespace YourAssistant4Outlook
             popup.Enabled = isEnabled;
         }
 
+        private void ClearPopup(CommandBarPopup popup)
+        {
+            List<CommandBarControl> controls = new List<CommandBarControl>();
+
+            foreach (CommandBarControl control in popup.Controls)
+            {
+                controls.Add(control);
+            }
+            foreach (CommandBarControl control in controls)
+            {
+                control.Delete(missing);
+            }
+        }
+
+        private void AddPopupButton(CommandBarPopup popup, string caption, string parameter, stdole.IPictureDisp picture,
+                                    _CommandBarButtonEvents_ClickEventHandler clickHandler, bool beginGroup = false)
+        {
+            CommandBarButton button = (CommandBarButton)popup.Controls.Add(MsoControlType.msoControlButton, missing, missing, missing, true);
+
+            button.Style = MsoButtonStyle.msoButtonIconAndCaption;
+            button.Caption = caption;
+            button.Parameter = parameter;
+            if (picture != null) button.Picture = picture;
+            button.BeginGroup = beginGroup;
+
+            (button as _CommandBarButtonEvents_Event).Click += clickHandler;
+
+            button.Visible = true;
+        }
+
         private void StartArchivingManager()
         {
             m_archivingManager = new ArchivingManager();
@@ -2078,8 +2212,8 @@ namespace YourAssistant4Outlook
                     m_browsePath.RemoveAt(m_browsePath.Count - 1);
                 }
 
-                // The folder being left is recorded before the switch.
-                m_browsePath.Add(m_explorer.CurrentFolder);
+                // The folder being opened is recorded before the switch.
+                m_browsePath.Add(NewFolder as MAPIFolder);
                 m_goBackIndex += 1;
             }
 
@@ -2091,7 +2225,7 @@ namespace YourAssistant4Outlook
 
         public void OnCmdGoToFolder(CommandBarButton Ctrl, ref bool CancelDefault)
         {
-            RibbonButton btn = Globals.Ribbons.MailReadRibbonEx.Factory.CreateRibbonButton();
+            RibbonButton btn = Globals.Factory.GetRibbonFactory().CreateRibbonButton();
             btn.Tag = Ctrl.Parameter;
 
             // Captions of the form "Store > path" keep only the path part after the separator.
@@ -2105,6 +2239,149 @@ namespace YourAssistant4Outlook
             }
 
             OnCmdGoToSortFolder2010(btn, null);
+        }
+
+        private void ThisAddIn_SelectionChange()
+        {
+            uint currentStoreId = 0;
+            List<string> sortFoldersPaths = null;
+            bool senderProfileExists = false;
+            uint selectedCount = 0;
+            SenderProfile senderProfile = null;
+
+            // DoMessagesSort announces the selection changes that its own moves cause.
+            if (m_skipSelectionChange > 0)
+            {
+                m_skipSelectionChange--;
+                return;
+            }
+
+            try
+            {
+                GetSortFoldersForSelection(null, null, out currentStoreId, out sortFoldersPaths, out senderProfileExists, out selectedCount, out senderProfile);
+                m_selectedSenderProfile = senderProfile;
+
+                // The sort commands get the path without its four-digit store prefix; the prefix
+                // goes into Parameter only for a folder of another store.
+                string currentStoreIdStr = currentStoreId.ToString("0000");
+                List<string> parameters = new List<string>();
+                List<string> folders = new List<string>();
+                List<string> labels = new List<string>();
+
+                foreach (string sortFolderPath in sortFoldersPaths)
+                {
+                    string storeIdStr = sortFolderPath.Substring(0, 4);
+                    string folder = sortFolderPath.Substring(4);
+                    MessageStoreInfo messageStore = null;
+
+                    folders.Add(folder);
+                    if (storeIdStr == currentStoreIdStr)
+                    {
+                        parameters.Add("");
+                        labels.Add(folder);
+                    }
+                    else
+                    {
+                        parameters.Add(storeIdStr);
+                        if (Db.GetMessageStore(Convert.ToUInt32(storeIdStr), out messageStore))
+                            labels.Add(messageStore.Name + " > " + folder);
+                        else
+                            labels.Add("? > " + folder);
+                    }
+                }
+
+                if (folders.Count > 0)
+                {
+                    m_toolbarSortMessage.Caption = folders[0];
+                    m_toolbarSortMessage.Parameter = parameters[0];
+                }
+                else
+                {
+                    m_toolbarSortMessage.Caption = ResourceString.Get("TEXT_44");
+                    m_toolbarSortMessage.Parameter = "";
+                }
+                m_toolbarSortMessage.Enabled = folders.Count > 0;
+
+                // The popup offers the further folders, then the folder picker.
+                ClearPopup(m_toolbarSortMessagePopup);
+                for (int index = 1; index < folders.Count; index++)
+                {
+                    AddPopupButton(m_toolbarSortMessagePopup, folders[index], parameters[index], null, OnCmdSortMessage);
+                }
+                AddPopupButton(m_toolbarSortMessagePopup, ResourceString.Get("TEXT_120"), "", null, OnCmdSortMessageOther, folders.Count > 1);
+                m_toolbarSortMessagePopup.Enabled = selectedCount > 0;
+
+                // Every suggested folder can be opened; OnCmdGoToFolder drops the "Store > " part.
+                ClearPopup(m_toolbarGoSortFolders);
+                for (int index = 0; index < labels.Count; index++)
+                {
+                    AddPopupButton(m_toolbarGoSortFolders, labels[index], parameters[index], ResourceImages.GoSortFolder, OnCmdGoToFolder);
+                }
+                m_toolbarGoSortFolders.Enabled = labels.Count > 0;
+
+                m_toolbarAddSender.Enabled = selectedCount == 1 && m_explorer.Selection.Count == 1 && m_explorer.Selection[1] is MailItem && senderProfileExists == false;
+            }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Error: " + ex.Message.ToString(), "ThisAddIn_SelectionChange");
+            }
+        }
+
+        private void ThisAddIn_FolderSwitch()
+        {
+            MAPIFolder currentFolder = m_explorer.CurrentFolder;
+            MessageStoreInfo store = null;
+            YourAssistant4Outlook.Config.ArchivingFoldersMappings mappings = null;
+
+            try
+            {
+                m_archiveFolders.Clear();
+                ClearPopup(m_toolbarGoArchives);
+
+                if (currentFolder != null &&
+                    Db.MessageStores.GetStoreByMapiID(currentFolder.StoreID, out store) == true &&
+                    Config.GetStoreMappings(store.Id, out mappings) == true)
+                {
+                    // The store-relative path, e.g. "\\Mailbox\Inbox\Projects" gives "Inbox\Projects".
+                    string path = currentFolder.FolderPath;
+                    if (path.Contains("\\\\")) path = path.Replace("\\\\", "");
+                    if (path.IndexOf("\\") > 0) path = path.Substring(path.IndexOf("\\") + 1);
+
+                    NameSpace mapiNS = m_application.GetNamespace("MAPI");
+
+                    foreach (YourAssistant4Outlook.Config.ArchivingFoldersMapping mapping in mappings)
+                    {
+                        string archivingPath = mapping.GetArchivingFolder(path);
+                        MessageStoreInfo archivingStore = null;
+
+                        // An automatic mapping mirrors the path; the sentinel marks a folder that
+                        // is never archived.
+                        if (archivingPath == null && mapping.Type == YourAssistant4Outlook.Config.MappingType.Automatic) archivingPath = path;
+                        if (archivingPath == null || archivingPath == "\\$$DO$$NOT$$ARCHIVE$$") continue;
+
+                        if (Db.GetMessageStore(mapping.ArchivingStoreId, out archivingStore) == true)
+                        {
+                            Microsoft.Office.Interop.Outlook.Store mapiStore = mapiNS.GetStoreFromID(archivingStore.MapiID);
+                            MAPIFolder root = mapiStore == null ? null : mapiStore.GetRootFolder();
+                            List<string> folders = new List<string>(archivingPath.Split('\\'));
+                            MAPIFolder archivingFolder = root == null ? null : GetMapiFolder(root.Folders, ref folders, 0);
+
+                            if (archivingFolder != null)
+                            {
+                                m_archiveFolders.Add(archivingFolder);
+                                AddPopupButton(m_toolbarGoArchives, archivingStore.Name + " > " + archivingPath, archivingStore.Id.ToString("0000"),
+                                               ResourceImages.GoArchive, OnCmdGoToFolder);
+                            }
+                        }
+                    }
+                }
+
+                m_toolbarGoArchives.Enabled = m_archiveFolders.Count > 0;
+            }
+            catch (System.Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Error: " + ex.Message.ToString(), "ThisAddIn_FolderSwitch");
+            }
         }
 
         #region VSTO generated code

@@ -151,11 +151,13 @@ namespace YourAssistant4Outlook.Config
             resources.GetString("cbUnit.Items2"),
             resources.GetString("cbUnit.Items3")});
             this.cbUnit.Name = "cbUnit";
+            this.cbUnit.SelectedIndexChanged += new System.EventHandler(this.cbUnit_SelectedIndexChanged);
             // 
             // udValue
             // 
             resources.ApplyResources(this.udValue, "udValue");
             this.udValue.Name = "udValue";
+            this.udValue.ValueChanged += new System.EventHandler(this.udValue_ValueChanged);
             // 
             // cbPeriodic
             // 

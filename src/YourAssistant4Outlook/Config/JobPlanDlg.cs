@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 namespace YourAssistant4Outlook.Config
 {
-    using Scheduling;
     using System;
     using System.Windows.Forms;
 
@@ -18,6 +17,10 @@ namespace YourAssistant4Outlook.Config
         /// Associated job.
         /// </summary>
         private ArchivingJob m_job;
+        /// <summary>
+        /// Categories picked in the selector; written to the plan on save.
+        /// </summary>
+        private string[] m_excludedCategories;
 
         /// <summary>
         /// Gets selected job plan.
@@ -146,6 +149,8 @@ namespace YourAssistant4Outlook.Config
             }
 
             // Exclude categories
+            if (m_plan != null)
+                m_excludedCategories = m_plan.ExcludedCategories;
             if ((m_plan != null) && (m_plan.ExcludedCategories != null))
                 cbExcludeCategories.Checked = true;
 
@@ -327,6 +332,7 @@ namespace YourAssistant4Outlook.Config
 
             m_plan.ArchiveTasks = cbArchiveTasks.Checked;
             m_plan.ArchiveTasksOnlyOverdue = cbArchiveTasksOnlyOverdue.Checked;
+            m_plan.ExcludedCategories = cbExcludeCategories.Checked ? m_excludedCategories : null;
 
             // This is called once, after every field has been written.
             m_plan.SetModified();
@@ -405,14 +411,12 @@ namespace YourAssistant4Outlook.Config
         private void btnCategories_Click(object sender, EventArgs e)
         {
             SelectCategoryDlg dlg = new SelectCategoryDlg();
-            // The selector is pre-filled with the plan's current exclusions, which may be null.
-            if (m_plan != null)
-                dlg.CheckedCategories = m_plan.ExcludedCategories;
+            // The selector is pre-filled with the categories picked so far, which may be null.
+            dlg.CheckedCategories = m_excludedCategories;
             dlg.ShowDialog();
-            // Categories picked for a new, unsaved plan are not kept, because m_plan is still null
-            // until save.
-            if (!dlg.Canceled && m_plan != null)
-                m_plan.ExcludedCategories = dlg.CheckedCategories;
+            // The pick is kept in the dialog until save, so it works for a new plan as well.
+            if (!dlg.Canceled)
+                m_excludedCategories = dlg.CheckedCategories;
         }
     }
 }

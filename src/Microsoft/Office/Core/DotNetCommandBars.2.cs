@@ -10,7 +10,6 @@ namespace Microsoft.Office.Core {
     /// </summary>
     [ComImport]
     [Guid("000C0308-0000-0000-C000-000000000046")]
-    [TypeIdentifier()]
     public interface CommandBarControl : _IMsoOleAccDispObj, IAccessible {
         
         /// <summary>
@@ -24,7 +23,6 @@ namespace Microsoft.Office.Core {
     /// Represents a collection of CommandBarControl controls.
     /// </summary>
     [ComImport]
-    [TypeIdentifier()]
     [Guid("000C0306-0000-0000-C000-000000000046")]
     [DefaultMemberAttribute("Item")]
     public interface CommandBarControls : _IMsoDispObj, IEnumerable {
@@ -47,7 +45,6 @@ namespace Microsoft.Office.Core {
     /// </summary>
     [ComImport]
     [Guid("000C030A-0000-0000-C000-000000000046")]
-    [TypeIdentifier()]
     public interface CommandBarPopup : CommandBarControl, _IMsoOleAccDispObj, IAccessible {
         
         /// <summary>
@@ -126,7 +123,6 @@ namespace Microsoft.Office.Core {
     /// <summary>
     /// Specifies the size of buttons.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core.RibbonControlSize")]
     public enum RibbonControlSize {
         
         /// <summary>

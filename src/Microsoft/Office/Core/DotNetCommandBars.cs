@@ -14,7 +14,6 @@ namespace Microsoft.Office.Core
     /// </summary>
     [ComImport]
     [Guid("000C0351-0000-0000-C000-000000000046")]
-    [TypeIdentifier]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _CommandBarButtonEvents
     {
@@ -28,6 +27,5 @@ namespace Microsoft.Office.Core
     /// <summary>
     /// CancelDefault is by reference; a value a handler sets is returned to the host.
     /// </summary>
-    [TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler")]
     public delegate void _CommandBarButtonEvents_ClickEventHandler([MarshalAs(UnmanagedType.Interface)][In] CommandBarButton Ctrl, [In][Out] ref bool CancelDefault);
 }

@@ -8,8 +8,6 @@ namespace Microsoft.Office.Core
     /// Names _CommandBarButtonEvents as the source interface that the event below binds to.
     /// </summary>
     [ComEventInterface(typeof(_CommandBarButtonEvents), typeof(_CommandBarButtonEvents))]
-	[TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_Event")]
-	[ComImport]
 	public interface _CommandBarButtonEvents_Event
 	{
 		/// <summary>

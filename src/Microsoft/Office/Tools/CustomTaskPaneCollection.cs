@@ -10,7 +10,7 @@ namespace Microsoft.Office.Tools
 	/// DefaultMember marks Item as the default member. Only BeginInit and EndInit are declared
 	/// here.
 	/// </summary>
-	[DefaultMember("Item"), TypeIdentifier, Guid("c3a84bf1-e95b-4d23-952d-59e35673958e")]
+	[DefaultMember("Item"), Guid("c3a84bf1-e95b-4d23-952d-59e35673958e")]
 	[ComImport]
 	public interface CustomTaskPaneCollection : IEnumerable<CustomTaskPane>, IEnumerable, IDisposable
 	{

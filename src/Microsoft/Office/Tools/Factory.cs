@@ -9,7 +9,7 @@ namespace Microsoft.Office.Tools
 	/// This interface is IUnknown-based, so calls go by vtable slot. Keep the methods in the order
 	/// declared.
 	/// </summary>
-	[TypeIdentifier, Guid("857D6117-1E7B-422B-A9E3-F907304C709A")]
+	[Guid("857D6117-1E7B-422B-A9E3-F907304C709A")]
 	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface Factory
 	{

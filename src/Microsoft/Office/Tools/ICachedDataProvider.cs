@@ -7,7 +7,7 @@ namespace Microsoft.Office.Tools
 	/// This interface is IUnknown-based, so members bind by slot position. Reordering or removing
 	/// one shifts every later call.
 	/// </summary>
-	[TypeIdentifier, Guid("D576C22C-643C-4FB7-B8F1-2B9091456358")]
+	[Guid("D576C22C-643C-4FB7-B8F1-2B9091456358")]
 	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface ICachedDataProvider
 	{

@@ -10,7 +10,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// </summary>
     [ComImport]
     [Guid("0006304B-0000-0000-C000-000000000046")]
-    [TypeIdentifier()]
     public interface AddressEntry {
         
         /// <summary>
@@ -54,7 +53,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// <summary>
     /// Specifies the types of Microsoft Exchange stores.
     /// </summary>
-    [TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlExchangeStoreType")]
     public enum OlExchangeStoreType {
         
         /// <summary>
@@ -88,7 +86,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// </summary>
     [ComImport]
     [Guid("00063045-0000-0000-C000-000000000046")]
-    [TypeIdentifier()]
     public interface Recipient {
         
         /// <summary>
@@ -134,7 +131,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// </summary>
     [ComImport]
     [DefaultMemberAttribute("Item")]
-    [TypeIdentifier()]
     [Guid("0006303B-0000-0000-C000-000000000046")]
     public interface Recipients : IEnumerable {
         

@@ -5,6 +5,5 @@ namespace Microsoft.Office.Interop.Outlook
 	/// <summary>
 	/// Takes no arguments, so the handler reads the explorer's Selection itself.
 	/// </summary>
-	[TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.ExplorerEvents_10_SelectionChangeEventHandler")]
 	public delegate void ExplorerEvents_10_SelectionChangeEventHandler();
 }

@@ -8,7 +8,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// Contains the set of Outlook items currently selected in an explorer.
     /// </summary>
     [ComImport]
-    [TypeIdentifier()]
     [Guid("00063087-0000-0000-C000-000000000046")]
     public interface Selection : IEnumerable {
         

@@ -6,7 +6,6 @@ namespace Microsoft.Office.Interop.Outlook {
     /// Represents the e-mail message.
     /// </summary>
     [ComImport]
-    [TypeIdentifier()]
     [Guid("00063034-0000-0000-C000-000000000046")]
     public interface _MailItem {
         

@@ -7,7 +7,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// Embedded Outlook interop type. The GUID ties it to the real NameSpace interface, so it must
     /// not change.
     /// </summary>
-    [ComImport, Guid("00063002-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("00063002-0000-0000-C000-000000000046")]
     public interface _NameSpace
     {
         /// <summary>

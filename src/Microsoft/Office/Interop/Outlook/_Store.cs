@@ -6,7 +6,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Embedded Store interface. Its GUID and DispIds must match Outlook's own.
     /// </summary>
-    [ComImport, Guid("000630C7-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("000630C7-0000-0000-C000-000000000046")]
     public interface _Store
     {
         string DisplayName { [DispId(12289)] [return: MarshalAs(UnmanagedType.BStr)] get; }

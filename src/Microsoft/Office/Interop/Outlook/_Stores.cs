@@ -5,7 +5,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("000630C6-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("000630C6-0000-0000-C000-000000000046")]
     public interface _Stores : IEnumerable
     {
         int Count { [DispId(80)] get; }

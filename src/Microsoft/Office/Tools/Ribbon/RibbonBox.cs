@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("e351eac0-961f-458a-8811-58090e3198ef")]
+	[Guid("e351eac0-961f-458a-8811-58090e3198ef")]
 	[ComImport]
 	public interface RibbonBox : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("b57e6217-33f2-46bf-9625-c313526de60c")]
+	[Guid("b57e6217-33f2-46bf-9625-c313526de60c")]
 	[ComImport]
 	public interface RibbonButton : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{

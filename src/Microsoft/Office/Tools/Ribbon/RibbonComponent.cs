@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("09b06894-74de-44ff-9d48-9661ae639f41")]
+	[Guid("09b06894-74de-44ff-9d48-9661ae639f41")]
 	[ComImport]
 	public interface RibbonComponent : IComponent, IDisposable
 	{

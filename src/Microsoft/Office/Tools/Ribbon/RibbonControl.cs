@@ -7,7 +7,7 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// <summary>
 	/// Base for button, box and menu. Enabled is shared by all of them.
 	/// </summary>
-	[TypeIdentifier, Guid("19509b89-9091-4063-a495-f688299c8c3a")]
+	[Guid("19509b89-9091-4063-a495-f688299c8c3a")]
 	[ComImport]
 	public interface RibbonControl : RibbonComponent, IComponent, IDisposable
 	{

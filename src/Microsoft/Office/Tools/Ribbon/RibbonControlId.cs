@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("3e584389-2da9-4cde-bcef-414a8049c476")]
+	[Guid("3e584389-2da9-4cde-bcef-414a8049c476")]
 	[ComImport]
 	public interface RibbonControlId
 	{

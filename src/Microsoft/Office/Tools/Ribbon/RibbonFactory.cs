@@ -7,7 +7,7 @@ namespace Microsoft.Office.Tools.Ribbon
 	/// This factory is IUnknown-based, so calls bind by slot order. Keep the members in this
 	/// sequence.
 	/// </summary>
-	[TypeIdentifier, Guid("1012BDD2-303F-4464-A64B-3026BD91C31E")]
+	[Guid("1012BDD2-303F-4464-A64B-3026BD91C31E")]
 	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
 	public interface RibbonFactory
 	{

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("5d8ffee9-0105-497d-af15-6dcc5cc78310")]
+	[Guid("5d8ffee9-0105-497d-af15-6dcc5cc78310")]
 	[ComImport]
 	public interface RibbonGroup : RibbonComponent, IComponent, IDisposable
 	{

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("59dc7f42-aca2-484a-9622-1ee34a6cfd7d")]
+	[Guid("59dc7f42-aca2-484a-9622-1ee34a6cfd7d")]
 	[ComImport]
 	public interface RibbonMenu : RibbonControl, RibbonComponent, IComponent, IDisposable
 	{

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("0ae5cb5a-b4b1-40e5-89fa-bb21334f5063")]
+	[Guid("0ae5cb5a-b4b1-40e5-89fa-bb21334f5063")]
 	[ComImport]
 	public interface RibbonPositionStatics
 	{

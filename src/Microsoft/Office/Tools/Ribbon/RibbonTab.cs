@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Tools.Ribbon
 {
-	[TypeIdentifier, Guid("b2c81178-b119-41af-b358-46460ae005d9")]
+	[Guid("b2c81178-b119-41af-b358-46460ae005d9")]
 	[ComImport]
 	public interface RibbonTab : RibbonComponent, IComponent, IDisposable
 	{

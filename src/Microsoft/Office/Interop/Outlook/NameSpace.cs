@@ -1,0 +1,9 @@
+namespace Microsoft.Office.Interop.Outlook
+{
+    using System.Runtime.InteropServices;
+
+    [ComImport, Guid("00063002-0000-0000-C000-000000000046")]
+    public interface NameSpace : _NameSpace
+    {
+    }
+}
