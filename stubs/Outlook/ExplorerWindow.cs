@@ -206,7 +206,7 @@ namespace OutlookStandIn.Outlook
             }
             m_currentFolder = folder;
             bool hadSelection = m_selection.Count > 0;
-            m_selection.Clear();
+            m_selection = new List<OutlookItem>();
             SelectTreeNode(m_tree.Nodes);
             FillList();
             if (FolderSwitch != null)
@@ -268,7 +268,7 @@ namespace OutlookStandIn.Outlook
         /// </summary>
         private void RunOnWindowThread(MethodInvoker action)
         {
-            if (IsDisposed)
+            if (IsDisposed || !IsHandleCreated)
             {
                 return;
             }
@@ -284,7 +284,7 @@ namespace OutlookStandIn.Outlook
 
         private void Mailbox_ItemsChanged(OutlookFolder folder, OutlookItem item)
         {
-            if (IsDisposed)
+            if (IsDisposed || !IsHandleCreated)
             {
                 return;
             }
@@ -298,7 +298,10 @@ namespace OutlookStandIn.Outlook
                 FillList();
                 if (item != null && m_selection.Contains(item) && item.Folder != m_currentFolder)
                 {
-                    m_selection.Remove(item);
+                    // A new list, as Selection may be read from another thread meanwhile.
+                    List<OutlookItem> selection = new List<OutlookItem>(m_selection);
+                    selection.Remove(item);
+                    m_selection = selection;
                     ShowSelection();
                     if (SelectionChange != null)
                     {

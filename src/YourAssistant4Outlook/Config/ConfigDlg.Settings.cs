@@ -44,7 +44,10 @@ namespace YourAssistant4Outlook.Config
 
             // The first item names the culture that the system default stands for
             cbLanguage.Items.Clear();
-            cbLanguage.Items.Add(ResourceString.Get("LANG_0") + " (" + Globals.ThisAddIn.DefaultLangId + ")");
+            if (Globals.ThisAddIn.DefaultLangId.Length > 0)
+                cbLanguage.Items.Add(ResourceString.Get("LANG_0") + " (" + Globals.ThisAddIn.DefaultLangId + ")");
+            else
+                cbLanguage.Items.Add(ResourceString.Get("LANG_0"));
             cbLanguage.Items.Add(ResourceString.Get("LANG_1"));
             cbLanguage.Items.Add(ResourceString.Get("LANG_2"));
             cbLanguage.Items.Add(ResourceString.Get("LANG_3"));

@@ -4,7 +4,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded Outlook Application interface. Only the members the add-in calls are declared.
+    /// Outlook's Application interface. Only the members the add-in calls are declared.
     /// </summary>
     [ComImport, Guid("00063001-0000-0000-C000-000000000046")]
     public interface _Application
@@ -27,7 +27,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// The events of the Application that the add-in handles.
     /// </summary>
-    [ComEventInterface(typeof(_Application), typeof(_Application))]
     public interface ApplicationEvents_11_Event
     {
         /// <summary>

@@ -4,7 +4,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded Explorer interface: the main Outlook window showing one folder.
+    /// Outlook's Explorer interface: the main Outlook window showing one folder.
     /// </summary>
     [ComImport, Guid("00063003-0000-0000-C000-000000000046")]
     public interface _Explorer
@@ -24,7 +24,6 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// The events of the Explorer that the add-in handles.
     /// </summary>
-    [ComEventInterface(typeof(_Explorer), typeof(_Explorer))]
     public interface ExplorerEvents_10_Event
     {
         event ExplorerEvents_10_SelectionChangeEventHandler SelectionChange;

@@ -3,7 +3,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded Inspector interface: the window that shows one item.
+    /// Outlook's Inspector interface: the window that shows one item.
     /// </summary>
     [ComImport, Guid("00063005-0000-0000-C000-000000000046")]
     public interface Inspector

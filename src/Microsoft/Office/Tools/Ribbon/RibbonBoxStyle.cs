@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Tools.Ribbon
 {
 	/// <summary>
-	/// Matched by scope GUID and full name. Member values must equal the library's.
+	/// Declared as in the VSTO library. Member values must equal the library's.
 	/// </summary>
 	public enum RibbonBoxStyle
 	{

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Tools.Ribbon
 {
 	/// <summary>
-	/// Embedded delegate matched by scope GUID and full name, so keep both unchanged.
+	/// Declared as in the VSTO library, so keep its name and signature unchanged.
 	/// </summary>
 	public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
 }
