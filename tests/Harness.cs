@@ -187,6 +187,12 @@ namespace YourAssistant4Outlook.Tests
         /// </summary>
         public void Dispose()
         {
+            // Outlook ends its process after shutdown; here the next test goes on in this one, so the
+            // archiving manager's timer is stopped lest it run that test's plans.
+            if (m_host.AddIn.ArchivingManager != null)
+            {
+                ((System.Windows.Forms.Timer)typeof(ArchivingManager).GetField("m_activityTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_host.AddIn.ArchivingManager)).Stop();
+            }
             m_host.Stop();
             Pump(100);
             File.Delete(m_mailboxPath);

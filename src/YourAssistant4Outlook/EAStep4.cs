@@ -68,9 +68,9 @@ namespace YourAssistant4Outlook {
 		}
 
 		/// <summary>
-		/// This runs again for each selected store. The list of selected stores is built only the
-		/// first time, and each call moves to the next index; after all stores are done the index
-		/// is reset to -1.
+		/// This runs again for each selected store. The list of selected stores is built when the
+		/// step is entered from step 3, and each call moves to the next index; after all stores are
+		/// done the index is reset to -1.
 		/// </summary>
 		public override bool OnBeforeShow() {
 			m_allDone = false;

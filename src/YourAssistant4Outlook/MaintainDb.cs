@@ -38,7 +38,9 @@ namespace YourAssistant4Outlook
         private void btnCancel_Click(object sender, EventArgs e)
         {
             // Cancel reloads the database, which throws away every in-memory change made in this
-            // dialog.
+            // dialog. The boxes then show nothing of the database any more: without their tags
+            // there is nothing to validate when Mono validates them as the form closes.
+            tbSenderName.Tag = tbSenderDomainName.Tag = tbDomainName.Tag = null;
             Globals.ThisAddIn.Db.Reload();
             this.Close();
         }
@@ -347,8 +349,10 @@ namespace YourAssistant4Outlook
 
         private void BtnOK_Click(object sender, EventArgs e)
         {
-            // OK writes all the changes made in this dialog to the database.
+            // OK writes all the changes made in this dialog to the database. As for Cancel, the
+            // boxes are not validated again as the form closes.
             Globals.ThisAddIn.Db.Save();
+            tbSenderName.Tag = tbSenderDomainName.Tag = tbDomainName.Tag = null;
             Close();
         }
 
@@ -1127,7 +1131,7 @@ namespace YourAssistant4Outlook
 
                         if (node != null)
                         {
-                            tvProfiles.Nodes.Remove(node);
+                            node.Remove();
                             tvProfiles.Nodes.Add(node);
                             tvProfiles.SelectedNode = node;
                         }
@@ -1172,7 +1176,7 @@ namespace YourAssistant4Outlook
 
                             if (tvSender != null)
                             {
-                                tvProfiles.Nodes.Remove(tvSender);
+                                tvSender.Remove();
                                 TreeNode tvDomain = FindTreeNode(newDomain.Name, DbEntityType.etDomain);
 
                                 if (tvDomain != null)
@@ -1210,7 +1214,7 @@ namespace YourAssistant4Outlook
                 {
                     if(senderProfile.Status == DbEntityStatus.esNew)
                     {
-                        tvProfiles.Nodes.Remove(e.Node);
+                        e.Node.Remove();
                     }
                 }
                 else
@@ -1262,6 +1266,10 @@ namespace YourAssistant4Outlook
 
         private void tbSenderName_Validating(object sender, CancelEventArgs e)
         {
+            // Nothing to check while no sender is shown; Mono validates every box of the form
+            // when the focus leaves the tabs, the boxes of hidden tabs too.
+            if (!(tbSenderName.Tag is SenderProfile))
+                return;
             e.Cancel = !ChangeSenderName(sender, tbSenderName.Text,
                 tbSenderName.Tag as SenderProfile);
             if (e.Cancel)
@@ -1275,6 +1283,9 @@ namespace YourAssistant4Outlook
 
         private void tbDomainName_Validating(object sender, CancelEventArgs e)
         {
+            // Nothing to check while no domain is shown (see tbSenderName_Validating).
+            if (!(tbDomainName.Tag is DomainProfile))
+                return;
             e.Cancel = !ChangeDomainName(sender, tbDomainName.Text,
                  tbDomainName.Tag as DomainProfile);
             if (e.Cancel)
@@ -1715,10 +1726,9 @@ namespace YourAssistant4Outlook
 
                     if(node != null)
                     {
-                        // Nodes.Remove is called on the root collection but is given the node
-                        // itself. In WinForms, removing a node detaches it from whatever parent it
-                        // has.
-                        tvProfiles.Nodes.Remove(node);
+                        // The node detaches itself from whatever parent it has (a domain node or
+                        // the root); the root collection's Remove does not do that on Mono.
+                        node.Remove();
                     }
                     // The profile is only marked as deleted. The change takes effect on Save and
                     // is undone by Reload on Cancel.
@@ -1765,7 +1775,7 @@ namespace YourAssistant4Outlook
                                     TreeNode node = FindTreeNode(name2, DbEntityType.etSender);
                                     if (node != null)
                                     {
-                                        tvProfiles.Nodes.Remove(node);
+                                        node.Remove();
                                         tvProfiles.Nodes.Add(node);
                                     }
                                 }

@@ -534,9 +534,10 @@ namespace YourAssistant4Outlook
                     {
                         if (mailItem.Categories != null)
                         {
-                            char[] trimchars = { ';' };
-                            // Outlook lists categories separated by semicolons, for example "Red;
-                            // Work" gives ["Red", "Work"] after trimming.
+                            char[] trimchars = { ';', ',' };
+                            // Outlook lists categories separated by the list separator, a comma or
+                            // a semicolon, for example "Red, Work" gives ["Red", "Work"] after
+                            // trimming.
                             string[] categories = mailItem.Categories.Split(trimchars, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < categories.Length; i++)
                             {

@@ -74,9 +74,9 @@ namespace YourAssistant4Outlook.Config
 
                     if (!m_job.ArchiveAllFolders)
                     {
-                        // The checked paths are appended to the job's folder list without clearing
-                        // it first. Editing a job with a custom mapping first loads its folders
-                        // into the folder dialog, so existing entries can be added a second time.
+                        // Editing a job with a custom mapping first loads its folders into the
+                        // folder dialog, so the checked paths replace the job's folder list.
+                        m_job.ArchiveFolders.Clear();
                         foreach (string strPath in m_selectFolderDlg.CheckedPaths)
                         {
                             m_job.ArchiveFolders.Add(strPath);

@@ -104,12 +104,15 @@ namespace YourAssistant4Outlook.Config
             else
             {
                 // The repeat value and unit are loaded even when repeating is off, so switching it
-                // on shows the stored period.
+                // on shows the stored period. A plan made without repeat in this session has none.
                 cbPeriodic.Checked = m_plan.IsRepeatable;
-                udValue.Value = m_plan.RepeatPeriod.Value;
-                // The combo index is cast straight to and from RepeatableUnit, so the order of the
-                // unit items must match the enum order.
-                cbUnit.SelectedIndex = (int)m_plan.RepeatPeriod.Unit;
+                if (m_plan.RepeatPeriod != null)
+                {
+                    udValue.Value = m_plan.RepeatPeriod.Value;
+                    // The combo index is cast straight to and from RepeatableUnit, so the order of
+                    // the unit items must match the enum order.
+                    cbUnit.SelectedIndex = (int)m_plan.RepeatPeriod.Unit;
+                }
             }
 
             if (m_plan != null)

@@ -118,11 +118,11 @@ namespace YourAssistant4Outlook.Senders_Db
             }
             m_domains.RemoveAll(domain => !domain.Valid);
 
-            // senders: SenderProfile.Save removes the key of the name the profile had before its
-            // first rename, and keeps removing that one at later saves instead of its own key. It
-            // may thus remove a key that another profile has just written, and it leaves the
-            // removed addresses and folders of the profile's own key. The own keys are therefore
-            // removed first, and the profiles whose key went missing are written again at the end.
+            // senders: a profile renamed while saved removes the key of its former name at every
+            // later save, instead of its own key. It may thus remove a key that another profile
+            // has just written, and it leaves the removed addresses and folders in its own key.
+            // The own keys are therefore removed first, and the profiles whose key went missing
+            // are written again at the end.
             List<SenderProfile> senders = new List<SenderProfile>();
             names.Clear();
             foreach (SenderProfile sender in m_senders.Values)

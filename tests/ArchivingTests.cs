@@ -1,0 +1,378 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using OutlookStandIn.Outlook;
+using YourAssistant4Outlook.Config;
+using Xunit;
+
+namespace YourAssistant4Outlook.Tests
+{
+    /// <summary>
+    /// Archiving: folder mappings, jobs and plans made in the configuration window, the runs of the
+    /// archiving manager, and the rules they rest on.
+    /// </summary>
+    public class ArchivingTests
+    {
+        private const string DoNotArchive = "\\$$DO$$NOT$$ARCHIVE$$";
+        private static readonly string Mailbox = "\\" + ConfigUi.MailboxStore + "\\";
+        private static readonly string Archive = "\\" + ConfigUi.ArchiveStore + "\\";
+
+        /// <summary>
+        /// Waits for the archiving manager (10 s timer) to finish a run.
+        /// </summary>
+        private static JobReport WaitForReport(Harness harness)
+        {
+            Assert.True(Harness.Pump(() => harness.AddIn.ArchivingManager.Reports.Count > 0, 40000));
+            // the moves from the worker thread reach the explorer through posted calls
+            Harness.Pump(300);
+            return harness.AddIn.ArchivingManager.Reports.Values.Last();
+        }
+
+        [Fact]
+        public void PlanMadeInDialogArchivesOldMailAndReports()
+        {
+            using (Harness harness = Harness.Start())
+            {
+                ConfigUi.SeedStores(harness);
+                ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "Alpha timeline").UnRead = true;
+
+                using (Harness.AnswerDialog<ConfigDlg>(dlg =>
+                {
+                    ConfigUi.Ctl<ComboBox>(dlg, "cbMapType").SelectedIndex = (int)MappingType.Automatic;
+
+                    using (Harness.AnswerDialog<ArchivingJobDlg>(job =>
+                    {
+                        TextBox name = ConfigUi.Ctl<TextBox>(job, "tbJobName");
+                        name.Text = "Old mail";
+                        name.Modified = true;
+                        ConfigUi.Ctl<ComboBox>(job, "cbSortStore").SelectedIndex = 1;
+                        ConfigUi.Ctl<ComboBox>(job, "cbArchiveStore").SelectedIndex = 1;
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(job, "btnSave"));
+                    }))
+                    {
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewJob"));
+                    }
+
+                    using (Harness.AnswerDialog<JobPlanDlg>(plan =>
+                    {
+                        ConfigUi.Ctl<ComboBox>(plan, "cbJob").SelectedIndex = 1;
+                        ConfigUi.Ctl<DateTimePicker>(plan, "dtpExecTime").Value = DateTime.Now.AddSeconds(2);
+                        ConfigUi.Ctl<NumericUpDown>(plan, "udValue").Value = 1;
+                        ConfigUi.Ctl<ComboBox>(plan, "cbUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
+                        ConfigUi.Ctl<CheckBox>(plan, "cbArchiveMessagesOlderThan").Checked = true;
+                        ConfigUi.Ctl<NumericUpDown>(plan, "udArchiveMessagesOlderThan").Value = 10;
+                        ConfigUi.Ctl<ComboBox>(plan, "cbArchiveMessagesOlderThanUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
+                        ConfigUi.Ctl<CheckBox>(plan, "cbSendEmail").Checked = true;
+                        ConfigUi.Ctl<CheckBox>(plan, "cbExcludeCategories").Checked = true;
+                        using (Harness.AnswerDialog<SelectCategoryDlg>(categories =>
+                        {
+                            ListView list = ConfigUi.Ctl<ListView>(categories, "lvCategories");
+                            list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "Red Category").Checked = true;
+                            ConfigUi.Click(ConfigUi.Ctl<Button>(categories, "btnOK"));
+                        }))
+                        {
+                            ConfigUi.Click(ConfigUi.Ctl<Button>(plan, "btnCategories"));
+                        }
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(plan, "btnSave"));
+                    }))
+                    {
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewPlan"));
+                    }
+                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                }))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
+                }
+
+                JobReport report = WaitForReport(harness);
+                Assert.Equal("Old mail", report.JobName);
+                Assert.Equal(JobReport.Result.finishedSuccessfully, report.Status);
+
+                // old mail moved, into folders created under the Automatic mapping
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Inbox", "Woodgrove monthly digest"));
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Deleted Items", "Limited offer"));
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Projects\\Alpha", "Alpha requirements draft"));
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Projects\\Beta", "Beta budget"));
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Customers\\Contoso", "Order confirmation"));
+                // new, unread, excluded category and open task stay
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Team meeting notes"));
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "Alpha timeline"));
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "RE: Alpha requirements draft"));
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Customers\\Contoso", "Shipping update"));
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "RE: Contract renewal"));
+                Assert.Contains(report, i => i.Text == String.Format(ResourceString.Get("TEXT_96"), 5));
+
+                // the repeating plan gets its next date
+                JobPlan jobPlan = harness.AddIn.Config.JobPlans.Single();
+                Assert.True(jobPlan.Valid);
+                Assert.Equal(report.StartTime.AddDays(1), jobPlan.PlannedTo);
+
+                // the report mail went to the user
+                OutlookItem mail = ConfigUi.Item(harness, Mailbox + "Sent Items", String.Format(ResourceString.Get("TEXT_76"), "Old mail"));
+                Assert.NotNull(mail);
+                Assert.Contains(JobReport.StatusText(JobReport.Result.finishedSuccessfully), mail.Body);
+
+                // and the report is in the window's history
+                List<string> lines = null;
+                using (Harness.AnswerDialog<ConfigDlg>(dlg =>
+                {
+                    ConfigUi.Ctl<TabControl>(dlg, "tabControl1").SelectedTab = ConfigUi.Ctl<TabPage>(dlg, "tabReports");
+                    ListView reports = ConfigUi.Ctl<ListView>(dlg, "lvReports");
+                    reports.Items[0].Selected = true;
+                    lines = reports.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[3].Text)
+                        .Concat(ConfigUi.Ctl<ListView>(dlg, "lvReportItems").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)).ToList();
+                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnCancel"));
+                }))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
+                }
+                Assert.Equal("Old mail " + JobReport.StatusText(JobReport.Result.finishedSuccessfully), lines[0]);
+                Assert.Contains(String.Format(ResourceString.Get("TEXT_96"), 5), lines);
+            }
+        }
+
+        [Fact]
+        public void JobWithoutNameAndPlanInThePastAreRefused()
+        {
+            List<string> job = new List<string>();
+            List<string> plan = new List<string>();
+
+            using (Harness harness = Harness.Start())
+            {
+                ConfigUi.SeedStores(harness);
+
+                using (Harness.AnswerDialog<ConfigDlg>(dlg =>
+                {
+                    using (Harness.AnswerDialog<ArchivingJobDlg>(jobDlg =>
+                    {
+                        Button save = ConfigUi.Ctl<Button>(jobDlg, "btnSave");
+                        ToolStripStatusLabel status = (ToolStripStatusLabel)ConfigUi.Ctl<StatusStrip>(jobDlg, "statusStrip1").Items[0];
+                        TextBox name = ConfigUi.Ctl<TextBox>(jobDlg, "tbJobName");
+                        ComboBox archiveStore = ConfigUi.Ctl<ComboBox>(jobDlg, "cbArchiveStore");
+                        Action check = () =>
+                        {
+                            archiveStore.SelectedIndex = 0;
+                            archiveStore.SelectedIndex = 1;
+                            job.Add(save.Enabled + " " + status.Text);
+                        };
+                        ConfigUi.Ctl<ComboBox>(jobDlg, "cbSortStore").SelectedIndex = 1;
+                        // the default name untouched
+                        check();
+                        // a name, but no mapping between the stores yet
+                        name.Text = "Job";
+                        name.Modified = true;
+                        check();
+                        ArchivingFoldersMapping mapping = new ArchivingFoldersMapping();
+                        mapping.SetNew(1, 2, MappingType.Automatic);
+                        harness.AddIn.Config.AddFolderMapping(mapping);
+                        check();
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(jobDlg, "btnCancel"));
+                    }))
+                    {
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewJob"));
+                    }
+
+                    ArchivingJob archivingJob = harness.AddIn.Config.AddArchivingJob(1, 2);
+                    archivingJob.Name = "Job";
+                    using (Harness.AnswerDialog<JobPlanDlg>(planDlg =>
+                    {
+                        Button save = ConfigUi.Ctl<Button>(planDlg, "btnSave");
+                        ToolStripStatusLabel status = (ToolStripStatusLabel)ConfigUi.Ctl<StatusStrip>(planDlg, "statusStrip1").Items[0];
+                        ConfigUi.Ctl<ComboBox>(planDlg, "cbJob").SelectedIndex = 1;
+                        ConfigUi.Ctl<CheckBox>(planDlg, "cbArchiveMessagesOlderThan").Checked = true;
+                        ConfigUi.Ctl<NumericUpDown>(planDlg, "udArchiveMessagesOlderThan").Value = 10;
+                        ConfigUi.Ctl<ComboBox>(planDlg, "cbArchiveMessagesOlderThanUnit").SelectedIndex = 1;
+                        plan.Add(save.Enabled + " " + status.Text);
+                        ConfigUi.Ctl<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(-1);
+                        plan.Add(save.Enabled + " " + status.Text);
+                        ConfigUi.Ctl<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(1);
+                        ConfigUi.Ctl<NumericUpDown>(planDlg, "udValue").Value = 0;
+                        plan.Add(save.Enabled + " " + status.Text);
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(planDlg, "btnCancel"));
+                    }))
+                    {
+                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewPlan"));
+                    }
+                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnCancel"));
+                }))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
+                }
+                Assert.Empty(harness.AddIn.Config.JobPlans);
+                Assert.Empty(harness.AddIn.Config.ArchivingJobs);
+            }
+
+            Assert.Equal(new string[] {
+                "False " + ResourceString.Get("TEXT_57"),
+                "False " + ResourceString.Get("TEXT_62"),
+                "True " + ResourceString.Get("TEXT_63") }, job);
+            Assert.Equal(new string[] {
+                "True " + ResourceString.Get("TEXT_63"),
+                "False " + ResourceString.Get("TEXT_85"),
+                "False " + ResourceString.Get("TEXT_82") }, plan);
+        }
+
+        [Fact]
+        public void RunHonoursTasksConversationsSelectedFoldersAndExcludedFolder()
+        {
+            using (Harness harness = Harness.Start())
+            {
+                uint[] stores = ConfigUi.SeedStores(harness);
+                Configuration config = harness.AddIn.Config;
+
+                ArchivingFoldersMapping mapping = new ArchivingFoldersMapping();
+                mapping.SetNew(stores[0], stores[1], MappingType.Manual);
+                mapping.Add("Inbox", "Inbox");
+                mapping.Add("Projects\\Alpha", DoNotArchive);
+                config.AddFolderMapping(mapping);
+
+                ArchivingJob job = config.AddArchivingJob(stores[0], stores[1]);
+                job.Name = "Inbox tasks";
+                job.ArchiveAllFolders = false;
+                job.ArchiveFolders.Add("Inbox");
+                job.ArchiveFolders.Add("Projects\\Alpha");
+
+                JobPlan plan = config.AddJobPlan(job.Id, DateTime.Now.AddMinutes(-1), true);
+                plan.MessagesOlderPeriod = new PeriodRange(10, RepeatableUnit.unitDays);
+                plan.ConversationsOlderPeriod = new PeriodRange(15, RepeatableUnit.unitDays);
+                plan.ArchiveUnread = true;
+                plan.ArchiveTasks = true;
+                plan.ArchiveTasksOnlyOverdue = true;
+
+                JobReport report = WaitForReport(harness);
+
+                Assert.Equal(JobReport.Result.finishedSuccessfully, report.Status);
+                // an overdue task in a quiet conversation goes
+                Assert.NotNull(ConfigUi.Item(harness, Archive + "Inbox", "RE: Contract renewal"));
+                // a conversation active within 15 days stays, as do newer mails
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Woodgrove monthly digest"));
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Team meeting notes"));
+                // an excluded folder and a folder the job does not select stay
+                Assert.Equal(3, harness.Folder(Mailbox + "Projects\\Alpha").GetItems().Count);
+                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Beta", "Beta budget"));
+                Assert.Contains(report, i => i.Text == String.Format(ResourceString.Get("TEXT_96"), 1));
+                // a plan without repeat is done, and no report mail was asked for
+                Assert.False(plan.Valid);
+                Assert.Null(ConfigUi.Item(harness, Mailbox + "Sent Items", String.Format(ResourceString.Get("TEXT_76"), "Inbox tasks")));
+            }
+        }
+
+        [Fact]
+        public void ReportHistoryKeepsTheNewestReports()
+        {
+            using (Harness harness = Harness.Start())
+            {
+                using (Harness.AnswerDialog<ConfigDlg>(dlg =>
+                {
+                    ConfigUi.Ctl<NumericUpDown>(dlg, "udMaxHistoryReports").Value = 2;
+                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                }))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
+                }
+            }
+            Assert.Equal(2, (int)ConfigUi.RegValue("ArchivingManager", "MaxHistoryReports"));
+
+            using (Harness harness = Harness.Start(keepRegistry: true))
+            {
+                ArchivingManager manager = harness.AddIn.ArchivingManager;
+                for (int i = 0; i < 3; i++)
+                {
+                    JobReport report = new JobReport();
+                    report.AddInfo("run " + i);
+                    report.SetFinished(new DateTime(2024, 5, 1, 8, 0, i), false);
+                    manager.Save(report);
+                }
+
+                string[] kept = { "20240501080001", "20240501080002" };
+                Assert.Equal(kept, manager.Reports.Keys.ToArray());
+                RegistryKey reports = Registry.CurrentUser.OpenSubKey("Software\\YourAssistant add-in\\Outlook\\Properties\\ArchivingManager\\Reports");
+                Assert.Equal(kept, reports.GetSubKeyNames().OrderBy(n => n).ToArray());
+                Assert.Equal("run 2", manager.Reports[kept[1]].Single().Text);
+            }
+        }
+
+        [Fact]
+        public void PeriodRangeUsesCalendarMonthsAndRoundTrips()
+        {
+            PeriodRange month = new PeriodRange(1, RepeatableUnit.unitMonths);
+            Assert.Equal(new DateTime(2023, 2, 28, 9, 30, 0), month.AddPeriodToDateTime(new DateTime(2023, 1, 31, 9, 30, 0)));
+            Assert.Equal(new DateTime(2024, 2, 29), month.AddPeriodToDateTime(new DateTime(2024, 1, 31)));
+            Assert.Equal(new DateTime(2023, 12, 31), month.SubtractFromDateTime(new DateTime(2024, 1, 31)));
+            Assert.Equal(720UL, month.Hours);
+
+            Assert.Equal(new DateTime(2024, 3, 15), new PeriodRange(2, RepeatableUnit.unitWeeks).AddPeriodToDateTime(new DateTime(2024, 3, 1)));
+            Assert.Equal(new DateTime(2024, 3, 2, 12, 0, 0), new PeriodRange(36, RepeatableUnit.unitHours).AddPeriodToDateTime(new DateTime(2024, 3, 1)));
+            Assert.Equal(new DateTime(2024, 2, 20), new PeriodRange(10, RepeatableUnit.unitDays).SubtractFromDateTime(new DateTime(2024, 3, 1)));
+
+            // no period leaves the date alone
+            Assert.Equal(new DateTime(2024, 3, 1), new PeriodRange(0, RepeatableUnit.unitDays).AddPeriodToDateTime(new DateTime(2024, 3, 1)));
+            Assert.Equal(new DateTime(2024, 3, 1), new PeriodRange(true, "null").SubtractFromDateTime(new DateTime(2024, 3, 1)));
+
+            // the stored and the shown forms read back
+            foreach (RepeatableUnit unit in new RepeatableUnit[] { RepeatableUnit.unitHours, RepeatableUnit.unitDays, RepeatableUnit.unitWeeks, RepeatableUnit.unitMonths })
+            {
+                PeriodRange period = new PeriodRange(3, unit);
+                PeriodRange stored = new PeriodRange(true, period.ToUniString());
+                PeriodRange shown = new PeriodRange(period.ToString());
+                Assert.Equal(unit, stored.Unit);
+                Assert.Equal(3u, stored.Value);
+                Assert.Equal(unit, shown.Unit);
+                Assert.Equal(3u, shown.Value);
+            }
+        }
+
+        [Fact]
+        public void MappingLookupsSkipDeletedMappingsAndSurviveSaving()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(Harness.AddInRegistryKey, false);
+
+            Configuration config = new Configuration();
+            ArchivingFoldersMapping manual = new ArchivingFoldersMapping();
+            manual.SetNew(1, 2, MappingType.Manual);
+            manual.Add("Inbox\\Projects", "Projects");
+            manual.Add("Deleted Items", DoNotArchive);
+            config.AddFolderMapping(manual);
+            ArchivingFoldersMapping automatic = new ArchivingFoldersMapping();
+            automatic.SetNew(1, 3, MappingType.Automatic);
+            config.AddFolderMapping(automatic);
+            ArchivingFoldersMapping cancelled = new ArchivingFoldersMapping();
+            cancelled.SetNew(2, 1, MappingType.Manual);
+            cancelled.SetDeleted();
+            config.AddFolderMapping(cancelled);
+
+            ArchivingFoldersMapping found;
+            ArchivingFoldersMappings storeMappings;
+            Assert.True(config.GetFolderMapping(1, 2, out found));
+            Assert.Same(manual, found);
+            Assert.False(config.GetFolderMapping(2, 1, out found));
+            Assert.False(config.GetFolderMapping(3, 1, out found));
+            Assert.True(config.GetStoreMappings(1, out storeMappings));
+            Assert.Equal(2, storeMappings.Count);
+            Assert.False(config.GetStoreMappings(2, out storeMappings));
+
+            // a changed rule replaces the old one
+            manual.Add("Inbox\\Projects", "Old projects");
+            config.Save();
+
+            Configuration loaded = new Configuration();
+            loaded.Load();
+            Assert.True(loaded.GetFolderMapping(1, 2, out found));
+            Assert.Equal(MappingType.Manual, found.Type);
+            Assert.Equal("Old projects", found.GetArchivingFolder("Inbox\\Projects"));
+            Assert.Equal(DoNotArchive, found.GetArchivingFolder("Deleted Items"));
+            Assert.Null(found.GetArchivingFolder("Inbox"));
+            Assert.False(loaded.GetFolderMapping(2, 1, out found));
+
+            // a deleted mapping is gone after saving
+            Assert.True(loaded.GetFolderMapping(1, 3, out found));
+            found.SetDeleted();
+            loaded.Save();
+            loaded.Reload();
+            Assert.False(loaded.GetFolderMapping(1, 3, out found));
+            Assert.True(loaded.GetFolderMapping(1, 2, out found));
+        }
+    }
+}
