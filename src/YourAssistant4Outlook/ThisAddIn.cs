@@ -808,9 +808,14 @@ namespace YourAssistant4Outlook
                 storeInfo.Type = store.ExchangeStoreType;
                 storeInfo.MapiID = store.StoreID;
 
-                // An id is generated for every store, including public folder stores that are then
-                // not added.
-                storeInfo.Id = stores.GenerateId();
+                // A store that the database knows keeps its id. An id is generated for every other
+                // store, including public folder stores that are then not added, past the
+                // database's ids.
+                MessageStoreInfo dbStore;
+                if (Db.MessageStores.GetStoreByMapiID(store.StoreID, out dbStore))
+                    storeInfo.Id = dbStore.Id;
+                else
+                    storeInfo.Id = Math.Max(stores.GenerateId(), Db.MessageStores.GenerateId());
 
                 if (storeInfo.Type != OlExchangeStoreType.olExchangePublicFolder)
                 {
