@@ -436,6 +436,15 @@ namespace YourAssistant4Outlook.Tests
                 SenderProfile created = null;
                 MaintainDbCAction action = MaintainDbCAction.selectSender;
                 SelectInInbox(harness, "Invoice 2024-117");
+
+                // Cancel drops the new sender again: the database stays as saved
+                using (Harness.AnswerDialog<MaintainDb>(dlg => ((Button)dlg.Controls.Find("BtnCancel", true)[0]).PerformClick()))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantAddSender"));
+                }
+                Assert.False(harness.AddIn.Db.GetSenderProfileByName("Carol White", out created));
+                Assert.Equal(3, harness.AddIn.Db.Senders.Count);
+
                 using (Harness.AnswerDialog<MaintainDb>(dlg =>
                 {
                     created = dlg.SenderProfile;

@@ -422,42 +422,6 @@ namespace YourAssistant4Outlook.Tests
         }
 
         [Fact]
-        public void AddSenderOpensEditorOnNewProfileAndOkAddsIt()
-        {
-            List<Exception> errors = new List<Exception>();
-            string selected = null;
-            string domain = null;
-
-            using (Harness harness = Harness.Start())
-            {
-                Seed(harness);
-                OutlookFolder inbox = harness.Folder("\\" + MailboxStore + "\\Inbox");
-                harness.Explorer.SwitchFolder(inbox);
-                harness.Explorer.SelectItems(Mail(inbox, "Invoice 2024-117"));
-
-                using (Drive(errors, (MaintainDb dlg) =>
-                {
-                    selected = Control<TreeView>(dlg, "tvProfiles").SelectedNode.Text;
-                    domain = Control<TextBox>(dlg, "tbSenderDomainName").Text;
-                    Control<Button>(dlg, "BtnOK").PerformClick();
-                }))
-                {
-                    Assert.True(harness.Explorer.ClickButton("YourAssistantAddSender"));
-                }
-
-                Assert.Empty(errors);
-                SenderProfile carol;
-                Assert.True(harness.AddIn.Db.GetSenderProfileByName("Carol White", out carol));
-                Assert.True(carol.HasEmail("carol.white@northwind.com"));
-                Assert.True(carol.IsSortMessageStore(harness.AddIn.Db.MessageStores[0].Id));
-            }
-
-            Assert.Equal("Carol White", selected);
-            Assert.Equal("", domain);
-            Assert.Equal(new[] { "alice miller", "carol white" }, RegistryNames("Senders"));
-        }
-
-        [Fact]
         public void AddSenderWithAddressOfAnotherSenderAddsNothing()
         {
             List<Exception> errors = new List<Exception>();
