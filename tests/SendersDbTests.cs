@@ -630,6 +630,28 @@ namespace YourAssistant4Outlook.Tests
             }
         }
 
+        [Fact]
+        public void AnalyzerStoresKeepTheDatabaseIdOfAKnownStore()
+        {
+            using (Harness harness = Harness.Start())
+            {
+                SendersDb db = harness.AddIn.Db;
+                OutlookStore archive = harness.Outlook.Mailbox.Stores.First(s => s.DisplayName != MailboxStore);
+                MessageStoreInfo known = new MessageStoreInfo();
+                known.Name = archive.DisplayName;
+                known.MapiID = archive.StoreID;
+                known.Type = archive.ExchangeStoreType;
+                known.Id = 1;
+                known.SetNew(false, true);
+                Assert.True(db.AddMessgeStore(known));
+
+                MessageStores stores = harness.AddIn.GetStores();
+
+                Assert.Equal(1u, stores.First(s => s.MapiID == archive.StoreID).Id);
+                Assert.Equal(2u, stores.First(s => s.Name == MailboxStore).Id);
+            }
+        }
+
         #endregion rules
     }
 }
