@@ -24,11 +24,6 @@ namespace YourAssistant4Outlook.Tests
 
         #region helpers
 
-        private static OutlookItem Item(OutlookFolder folder, string subject)
-        {
-            return folder.GetItems().FirstOrDefault(i => i.Subject == subject);
-        }
-
         private static OfficeCommandBarButton Button(Harness harness, string tag)
         {
             return harness.Explorer.CommandBarSet.GetButtons().First(b => b.Tag == tag);
@@ -70,26 +65,13 @@ namespace YourAssistant4Outlook.Tests
             return sender;
         }
 
-        private static MessageStoreInfo Store(Harness harness, string name, bool isArchiving)
-        {
-            OutlookStore outlookStore = harness.Outlook.Mailbox.Stores.First(s => s.DisplayName == name);
-            MessageStoreInfo store = new MessageStoreInfo();
-            store.Name = outlookStore.DisplayName;
-            store.MapiID = outlookStore.StoreID;
-            store.Type = outlookStore.ExchangeStoreType;
-            store.Id = harness.AddIn.Db.MessageStores.GenerateId();
-            store.SetNew(!isArchiving, isArchiving);
-            Assert.True(harness.AddIn.Db.AddMessgeStore(store));
-            return store;
-        }
-
         /// <summary>
         /// The mailbox store in the database, with Alice (Alpha before Beta), Bob (Contoso before
         /// Alpha) and Dave (Contoso).
         /// </summary>
         private static MessageStoreInfo Seed(Harness harness)
         {
-            MessageStoreInfo store = Store(harness, MailboxStore, false);
+            MessageStoreInfo store = Harness.Store(harness, MailboxStore, false);
             Sender(harness, store, "Alice Miller", "alice.miller@fabrikam.com", "Projects\\Alpha", "Projects\\Beta");
             Sender(harness, store, "Bob Brown", "bob.brown@fabrikam.com", "Customers\\Contoso", "Projects\\Alpha");
             Sender(harness, store, "Dave Green", "dave.green@adatum.com", "Customers\\Contoso");
@@ -107,7 +89,7 @@ namespace YourAssistant4Outlook.Tests
         {
             OutlookFolder inbox = harness.Folder(Inbox);
             harness.Explorer.SwitchFolder(inbox);
-            harness.Explorer.SelectItems(subjects.Select(s => Item(inbox, s)).ToArray());
+            harness.Explorer.SelectItems(subjects.Select(s => Harness.Item(inbox, s)).ToArray());
             Harness.Pump();
         }
 
@@ -208,10 +190,10 @@ namespace YourAssistant4Outlook.Tests
                 // no automatic sorting
                 harness.Explorer.DeliverIncoming();
                 Harness.Pump();
-                Assert.NotNull(Item(harness.Folder(Inbox), "Alpha status update"));
+                Assert.NotNull(Harness.Item(harness.Folder(Inbox), "Alpha status update"));
 
                 // the read ribbon hides its group
-                InspectorWindow inspector = harness.Explorer.OpenItem(Item(harness.Folder(Inbox), "Alpha project kickoff"));
+                InspectorWindow inspector = harness.Explorer.OpenItem(Harness.Item(harness.Folder(Inbox), "Alpha project kickoff"));
                 Assert.False(inspector.Ribbons.OfType<MailReadRibbonEx>().Single().GroupSortMessage.Visible);
             }
         }
@@ -232,19 +214,19 @@ namespace YourAssistant4Outlook.Tests
                 Assert.Equal(new[] { "Projects\\Beta", ResourceString.Get("TEXT_120") }, Captions(popup));
 
                 ClickPopupItem(popup, "Projects\\Beta");
-                Assert.NotNull(Item(harness.Folder(Root + "\\Projects\\Beta"), "Alpha project kickoff"));
+                Assert.NotNull(Harness.Item(harness.Folder(Root + "\\Projects\\Beta"), "Alpha project kickoff"));
                 Assert.Equal(2, SortFolder(Profile(harness, "Alice Miller"), store.Id, "Projects\\Beta").Priority);
                 Assert.Equal(1, SortFolder(Profile(harness, "Alice Miller"), store.Id, "Projects\\Alpha").Priority);
 
                 // Beta now comes first for Alice
-                Item(harness.Folder(Root + "\\Projects\\Alpha"), "Alpha requirements draft").Move(harness.Folder(Inbox));
+                Harness.Item(harness.Folder(Root + "\\Projects\\Alpha"), "Alpha requirements draft").Move(harness.Folder(Inbox));
                 SelectInInbox(harness, "Alpha requirements draft");
                 Assert.Equal("Projects\\Beta", sort.Caption);
                 Assert.Equal(new[] { "Projects\\Alpha", ResourceString.Get("TEXT_120") }, Captions(popup));
 
                 Assert.True(harness.Explorer.ClickButton("YourAssistantSort"));
                 Harness.Pump();
-                Assert.NotNull(Item(harness.Folder(Root + "\\Projects\\Beta"), "Alpha requirements draft"));
+                Assert.NotNull(Harness.Item(harness.Folder(Root + "\\Projects\\Beta"), "Alpha requirements draft"));
             }
         }
 
@@ -271,8 +253,8 @@ namespace YourAssistant4Outlook.Tests
                 Assert.True(harness.Explorer.ClickButton("YourAssistantSort"));
                 Harness.Pump();
                 OutlookFolder alpha = harness.Folder(Root + "\\Projects\\Alpha");
-                Assert.NotNull(Item(alpha, "Alpha project kickoff"));
-                Assert.NotNull(Item(alpha, "Beta design review"));
+                Assert.NotNull(Harness.Item(alpha, "Alpha project kickoff"));
+                Assert.NotNull(Harness.Item(alpha, "Beta design review"));
             }
         }
 
@@ -296,7 +278,7 @@ namespace YourAssistant4Outlook.Tests
                     ClickPopupItem(Popup(harness, "YourAssistantSortPopup"), ResourceString.Get("TEXT_120"));
                 }
 
-                Assert.NotNull(Item(harness.Folder(Root + "\\Customers\\Contoso"), "Alpha project kickoff"));
+                Assert.NotNull(Harness.Item(harness.Folder(Root + "\\Customers\\Contoso"), "Alpha project kickoff"));
                 SenderProfile alice = Profile(harness, "Alice Miller");
                 Assert.Equal(1, SortFolder(alice, store.Id, "Customers\\Contoso").Priority);
                 Assert.Equal(3, SortFolder(alice, store.Id, "Projects\\Alpha").Priority);
@@ -309,7 +291,7 @@ namespace YourAssistant4Outlook.Tests
             using (Harness harness = Harness.Start())
             {
                 Seed(harness);
-                OutlookItem mail = Item(harness.Folder(Inbox), "Alpha project kickoff");
+                OutlookItem mail = Harness.Item(harness.Folder(Inbox), "Alpha project kickoff");
                 InspectorWindow inspector = harness.Explorer.OpenItem(mail);
                 MailReadRibbonEx ribbon = inspector.Ribbons.OfType<MailReadRibbonEx>().Single();
 
@@ -396,7 +378,7 @@ namespace YourAssistant4Outlook.Tests
             using (Harness harness = Harness.Start())
             {
                 MessageStoreInfo store = Seed(harness);
-                MessageStoreInfo archive = Store(harness, "Archive", true);
+                MessageStoreInfo archive = Harness.Store(harness, "Archive", true);
                 ArchivingFoldersMapping mapping = new ArchivingFoldersMapping();
                 mapping.SetNew(store.Id, archive.Id, MappingType.Automatic);
                 harness.AddIn.Config.AddFolderMapping(mapping);

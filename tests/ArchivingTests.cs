@@ -36,51 +36,51 @@ namespace YourAssistant4Outlook.Tests
             using (Harness harness = Harness.Start())
             {
                 ConfigUi.SeedStores(harness);
-                ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "Alpha timeline").UnRead = true;
+                Harness.Item(harness.Folder(Mailbox + "Projects\\Alpha"), "Alpha timeline").UnRead = true;
 
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    ConfigUi.Ctl<ComboBox>(dlg, "cbMapType").SelectedIndex = (int)MappingType.Automatic;
+                    Harness.Control<ComboBox>(dlg, "cbMapType").SelectedIndex = (int)MappingType.Automatic;
 
                     using (Harness.AnswerDialog<ArchivingJobDlg>(job =>
                     {
-                        TextBox name = ConfigUi.Ctl<TextBox>(job, "tbJobName");
+                        TextBox name = Harness.Control<TextBox>(job, "tbJobName");
                         name.Text = "Old mail";
                         name.Modified = true;
-                        ConfigUi.Ctl<ComboBox>(job, "cbSortStore").SelectedIndex = 1;
-                        ConfigUi.Ctl<ComboBox>(job, "cbArchiveStore").SelectedIndex = 1;
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(job, "btnSave"));
+                        Harness.Control<ComboBox>(job, "cbSortStore").SelectedIndex = 1;
+                        Harness.Control<ComboBox>(job, "cbArchiveStore").SelectedIndex = 1;
+                        ConfigUi.Click(Harness.Control<Button>(job, "btnSave"));
                     }))
                     {
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewJob"));
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnNewJob"));
                     }
 
                     using (Harness.AnswerDialog<JobPlanDlg>(plan =>
                     {
-                        ConfigUi.Ctl<ComboBox>(plan, "cbJob").SelectedIndex = 1;
-                        ConfigUi.Ctl<DateTimePicker>(plan, "dtpExecTime").Value = DateTime.Now.AddSeconds(2);
-                        ConfigUi.Ctl<NumericUpDown>(plan, "udValue").Value = 1;
-                        ConfigUi.Ctl<ComboBox>(plan, "cbUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
-                        ConfigUi.Ctl<CheckBox>(plan, "cbArchiveMessagesOlderThan").Checked = true;
-                        ConfigUi.Ctl<NumericUpDown>(plan, "udArchiveMessagesOlderThan").Value = 10;
-                        ConfigUi.Ctl<ComboBox>(plan, "cbArchiveMessagesOlderThanUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
-                        ConfigUi.Ctl<CheckBox>(plan, "cbSendEmail").Checked = true;
-                        ConfigUi.Ctl<CheckBox>(plan, "cbExcludeCategories").Checked = true;
+                        Harness.Control<ComboBox>(plan, "cbJob").SelectedIndex = 1;
+                        Harness.Control<DateTimePicker>(plan, "dtpExecTime").Value = DateTime.Now.AddSeconds(2);
+                        Harness.Control<NumericUpDown>(plan, "udValue").Value = 1;
+                        Harness.Control<ComboBox>(plan, "cbUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
+                        Harness.Control<CheckBox>(plan, "cbArchiveMessagesOlderThan").Checked = true;
+                        Harness.Control<NumericUpDown>(plan, "udArchiveMessagesOlderThan").Value = 10;
+                        Harness.Control<ComboBox>(plan, "cbArchiveMessagesOlderThanUnit").SelectedIndex = (int)RepeatableUnit.unitDays;
+                        Harness.Control<CheckBox>(plan, "cbSendEmail").Checked = true;
+                        Harness.Control<CheckBox>(plan, "cbExcludeCategories").Checked = true;
                         using (Harness.AnswerDialog<SelectCategoryDlg>(categories =>
                         {
-                            ListView list = ConfigUi.Ctl<ListView>(categories, "lvCategories");
+                            ListView list = Harness.Control<ListView>(categories, "lvCategories");
                             list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "Red Category").Checked = true;
-                            ConfigUi.Click(ConfigUi.Ctl<Button>(categories, "btnOK"));
+                            ConfigUi.Click(Harness.Control<Button>(categories, "btnOK"));
                         }))
                         {
-                            ConfigUi.Click(ConfigUi.Ctl<Button>(plan, "btnCategories"));
+                            ConfigUi.Click(Harness.Control<Button>(plan, "btnCategories"));
                         }
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(plan, "btnSave"));
+                        ConfigUi.Click(Harness.Control<Button>(plan, "btnSave"));
                     }))
                     {
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewPlan"));
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnNewPlan"));
                     }
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnOK"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -91,17 +91,17 @@ namespace YourAssistant4Outlook.Tests
                 Assert.Equal(JobReport.Result.finishedSuccessfully, report.Status);
 
                 // old mail moved, into folders created under the Automatic mapping
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Inbox", "Woodgrove monthly digest"));
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Deleted Items", "Limited offer"));
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Projects\\Alpha", "Alpha requirements draft"));
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Projects\\Beta", "Beta budget"));
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Customers\\Contoso", "Order confirmation"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Inbox"), "Woodgrove monthly digest"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Deleted Items"), "Limited offer"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Projects\\Alpha"), "Alpha requirements draft"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Projects\\Beta"), "Beta budget"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Customers\\Contoso"), "Order confirmation"));
                 // new, unread, excluded category and open task stay
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Team meeting notes"));
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "Alpha timeline"));
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Alpha", "RE: Alpha requirements draft"));
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Customers\\Contoso", "Shipping update"));
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "RE: Contract renewal"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Inbox"), "Team meeting notes"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Projects\\Alpha"), "Alpha timeline"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Projects\\Alpha"), "RE: Alpha requirements draft"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Customers\\Contoso"), "Shipping update"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Inbox"), "RE: Contract renewal"));
                 Assert.Contains(report, i => i.Text == String.Format(ResourceString.Get("TEXT_96"), 5));
 
                 // the repeating plan gets its next date
@@ -110,7 +110,7 @@ namespace YourAssistant4Outlook.Tests
                 Assert.Equal(report.StartTime.AddDays(1), jobPlan.PlannedTo);
 
                 // the report mail went to the user
-                OutlookItem mail = ConfigUi.Item(harness, Mailbox + "Sent Items", String.Format(ResourceString.Get("TEXT_76"), "Old mail"));
+                OutlookItem mail = Harness.Item(harness.Folder(Mailbox + "Sent Items"), String.Format(ResourceString.Get("TEXT_76"), "Old mail"));
                 Assert.NotNull(mail);
                 Assert.Contains(JobReport.StatusText(JobReport.Result.finishedSuccessfully), mail.Body);
 
@@ -118,12 +118,12 @@ namespace YourAssistant4Outlook.Tests
                 List<string> lines = null;
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    ConfigUi.Ctl<TabControl>(dlg, "tabControl1").SelectedTab = ConfigUi.Ctl<TabPage>(dlg, "tabReports");
-                    ListView reports = ConfigUi.Ctl<ListView>(dlg, "lvReports");
+                    Harness.Control<TabControl>(dlg, "tabControl1").SelectedTab = Harness.Control<TabPage>(dlg, "tabReports");
+                    ListView reports = Harness.Control<ListView>(dlg, "lvReports");
                     reports.Items[0].Selected = true;
                     lines = reports.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[3].Text)
-                        .Concat(ConfigUi.Ctl<ListView>(dlg, "lvReportItems").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)).ToList();
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnCancel"));
+                        .Concat(Harness.Control<ListView>(dlg, "lvReportItems").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)).ToList();
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnCancel"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -147,17 +147,17 @@ namespace YourAssistant4Outlook.Tests
                 {
                     using (Harness.AnswerDialog<ArchivingJobDlg>(jobDlg =>
                     {
-                        Button save = ConfigUi.Ctl<Button>(jobDlg, "btnSave");
-                        ToolStripStatusLabel status = (ToolStripStatusLabel)ConfigUi.Ctl<StatusStrip>(jobDlg, "statusStrip1").Items[0];
-                        TextBox name = ConfigUi.Ctl<TextBox>(jobDlg, "tbJobName");
-                        ComboBox archiveStore = ConfigUi.Ctl<ComboBox>(jobDlg, "cbArchiveStore");
+                        Button save = Harness.Control<Button>(jobDlg, "btnSave");
+                        ToolStripStatusLabel status = (ToolStripStatusLabel)Harness.Control<StatusStrip>(jobDlg, "statusStrip1").Items[0];
+                        TextBox name = Harness.Control<TextBox>(jobDlg, "tbJobName");
+                        ComboBox archiveStore = Harness.Control<ComboBox>(jobDlg, "cbArchiveStore");
                         Action check = () =>
                         {
                             archiveStore.SelectedIndex = 0;
                             archiveStore.SelectedIndex = 1;
                             job.Add(save.Enabled + " " + status.Text);
                         };
-                        ConfigUi.Ctl<ComboBox>(jobDlg, "cbSortStore").SelectedIndex = 1;
+                        Harness.Control<ComboBox>(jobDlg, "cbSortStore").SelectedIndex = 1;
                         // the default name untouched
                         check();
                         // a name, but no mapping between the stores yet
@@ -168,34 +168,34 @@ namespace YourAssistant4Outlook.Tests
                         mapping.SetNew(1, 2, MappingType.Automatic);
                         harness.AddIn.Config.AddFolderMapping(mapping);
                         check();
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(jobDlg, "btnCancel"));
+                        ConfigUi.Click(Harness.Control<Button>(jobDlg, "btnCancel"));
                     }))
                     {
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewJob"));
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnNewJob"));
                     }
 
                     ArchivingJob archivingJob = harness.AddIn.Config.AddArchivingJob(1, 2);
                     archivingJob.Name = "Job";
                     using (Harness.AnswerDialog<JobPlanDlg>(planDlg =>
                     {
-                        Button save = ConfigUi.Ctl<Button>(planDlg, "btnSave");
-                        ToolStripStatusLabel status = (ToolStripStatusLabel)ConfigUi.Ctl<StatusStrip>(planDlg, "statusStrip1").Items[0];
-                        ConfigUi.Ctl<ComboBox>(planDlg, "cbJob").SelectedIndex = 1;
-                        ConfigUi.Ctl<CheckBox>(planDlg, "cbArchiveMessagesOlderThan").Checked = true;
-                        ConfigUi.Ctl<NumericUpDown>(planDlg, "udArchiveMessagesOlderThan").Value = 10;
-                        ConfigUi.Ctl<ComboBox>(planDlg, "cbArchiveMessagesOlderThanUnit").SelectedIndex = 1;
+                        Button save = Harness.Control<Button>(planDlg, "btnSave");
+                        ToolStripStatusLabel status = (ToolStripStatusLabel)Harness.Control<StatusStrip>(planDlg, "statusStrip1").Items[0];
+                        Harness.Control<ComboBox>(planDlg, "cbJob").SelectedIndex = 1;
+                        Harness.Control<CheckBox>(planDlg, "cbArchiveMessagesOlderThan").Checked = true;
+                        Harness.Control<NumericUpDown>(planDlg, "udArchiveMessagesOlderThan").Value = 10;
+                        Harness.Control<ComboBox>(planDlg, "cbArchiveMessagesOlderThanUnit").SelectedIndex = 1;
                         plan.Add(save.Enabled + " " + status.Text);
-                        ConfigUi.Ctl<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(-1);
+                        Harness.Control<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(-1);
                         plan.Add(save.Enabled + " " + status.Text);
-                        ConfigUi.Ctl<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(1);
-                        ConfigUi.Ctl<NumericUpDown>(planDlg, "udValue").Value = 0;
+                        Harness.Control<DateTimePicker>(planDlg, "dtpExecTime").Value = DateTime.Now.AddHours(1);
+                        Harness.Control<NumericUpDown>(planDlg, "udValue").Value = 0;
                         plan.Add(save.Enabled + " " + status.Text);
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(planDlg, "btnCancel"));
+                        ConfigUi.Click(Harness.Control<Button>(planDlg, "btnCancel"));
                     }))
                     {
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewPlan"));
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnNewPlan"));
                     }
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnCancel"));
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnCancel"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -245,17 +245,17 @@ namespace YourAssistant4Outlook.Tests
 
                 Assert.Equal(JobReport.Result.finishedSuccessfully, report.Status);
                 // an overdue task in a quiet conversation goes
-                Assert.NotNull(ConfigUi.Item(harness, Archive + "Inbox", "RE: Contract renewal"));
+                Assert.NotNull(Harness.Item(harness.Folder(Archive + "Inbox"), "RE: Contract renewal"));
                 // a conversation active within 15 days stays, as do newer mails
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Woodgrove monthly digest"));
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Inbox", "Team meeting notes"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Inbox"), "Woodgrove monthly digest"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Inbox"), "Team meeting notes"));
                 // an excluded folder and a folder the job does not select stay
                 Assert.Equal(3, harness.Folder(Mailbox + "Projects\\Alpha").GetItems().Count);
-                Assert.NotNull(ConfigUi.Item(harness, Mailbox + "Projects\\Beta", "Beta budget"));
+                Assert.NotNull(Harness.Item(harness.Folder(Mailbox + "Projects\\Beta"), "Beta budget"));
                 Assert.Contains(report, i => i.Text == String.Format(ResourceString.Get("TEXT_96"), 1));
                 // a plan without repeat is done, and no report mail was asked for
                 Assert.False(plan.Valid);
-                Assert.Null(ConfigUi.Item(harness, Mailbox + "Sent Items", String.Format(ResourceString.Get("TEXT_76"), "Inbox tasks")));
+                Assert.Null(Harness.Item(harness.Folder(Mailbox + "Sent Items"), String.Format(ResourceString.Get("TEXT_76"), "Inbox tasks")));
             }
         }
 
@@ -266,8 +266,8 @@ namespace YourAssistant4Outlook.Tests
             {
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    ConfigUi.Ctl<NumericUpDown>(dlg, "udMaxHistoryReports").Value = 2;
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                    Harness.Control<NumericUpDown>(dlg, "udMaxHistoryReports").Value = 2;
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnOK"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));

@@ -26,11 +26,6 @@ namespace YourAssistant4Outlook.Tests
         public const string ArchiveStore = "Archive";
         public const string ConfigKey = "Software\\YourAssistant add-in\\Outlook\\Properties\\Config\\";
 
-        public static T Ctl<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         /// <summary>
         /// Clicks a button as the user does, also on a tab page that is not shown.
         /// </summary>
@@ -40,77 +35,13 @@ namespace YourAssistant4Outlook.Tests
         }
 
         /// <summary>
-        /// Answers the next shown form that matches: runs the action on it once.
-        /// </summary>
-        public static System.Windows.Forms.Timer AnswerForm(Func<Form, bool> match, Action<Form> action)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.Visible && match(form))
-                    {
-                        timer.Stop();
-                        action(form);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        /// <summary>
-        /// Answers every message box with OK and collects its text.
-        /// </summary>
-        public static System.Windows.Forms.Timer AnswerMessageBoxes(List<string> texts)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.GetType().Name == "MessageBoxForm" && form.Visible && !form.IsDisposed && form.Tag == null)
-                    {
-                        form.Tag = "answered";
-                        // the message is a field of the message box form, which paints it
-                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                        texts.Add(form.Text + ": " + (text != null ? text.GetValue(form) : ""));
-                        form.DialogResult = DialogResult.OK;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        /// <summary>
         /// Flags the mailbox as a sorting store and the archive as an archiving store in the
         /// database, as the database editor does; returns their ids.
         /// </summary>
         public static uint[] SeedStores(Harness harness)
         {
-            SendersDb db = harness.AddIn.Db;
-            uint[] ids = new uint[2];
-            int i = 0;
-
-            foreach (string name in new string[] { MailboxStore, ArchiveStore })
-            {
-                OutlookStore outlookStore = harness.Outlook.Mailbox.Stores.First(s => s.DisplayName == name);
-                MessageStoreInfo store = new MessageStoreInfo();
-                store.Name = outlookStore.DisplayName;
-                store.MapiID = outlookStore.StoreID;
-                store.Type = outlookStore.ExchangeStoreType;
-                store.Id = db.MessageStores.GenerateId();
-                store.SetNew(i == 0, i == 1);
-                Assert.True(db.AddMessgeStore(store));
-                ids[i++] = store.Id;
-            }
-            db.Save();
+            uint[] ids = new uint[] { Harness.Store(harness, MailboxStore, false).Id, Harness.Store(harness, ArchiveStore, true).Id };
+            harness.AddIn.Db.Save();
             return ids;
         }
 
@@ -118,12 +49,6 @@ namespace YourAssistant4Outlook.Tests
         {
             RegistryKey key = Registry.CurrentUser.OpenSubKey(ConfigKey + section);
             return key == null ? null : key.GetValue(name);
-        }
-
-        public static OutlookItem Item(Harness harness, string folderPath, string subject)
-        {
-            OutlookFolder folder = harness.Folder(folderPath);
-            return folder == null ? null : folder.GetItems().FirstOrDefault(i => i.Subject == subject);
         }
     }
 
@@ -171,12 +96,12 @@ namespace YourAssistant4Outlook.Tests
 
                     using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                     {
-                        ConfigUi.Ctl<CheckBox>(dlg, "cbSortFromInboxOnly").Checked = true;
-                        ConfigUi.Ctl<CheckBox>(dlg, "cbAllowAutoSorting").Checked = true;
-                        ConfigUi.Ctl<CheckBox>(dlg, "cbAutoSortOnlyIfCopy").Checked = true;
-                        ConfigUi.Ctl<NumericUpDown>(dlg, "udSelectionLimit").Value = 3;
-                        ConfigUi.Ctl<ComboBox>(dlg, "cbLanguage").SelectedIndex = 2;
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                        Harness.Control<CheckBox>(dlg, "cbSortFromInboxOnly").Checked = true;
+                        Harness.Control<CheckBox>(dlg, "cbAllowAutoSorting").Checked = true;
+                        Harness.Control<CheckBox>(dlg, "cbAutoSortOnlyIfCopy").Checked = true;
+                        Harness.Control<NumericUpDown>(dlg, "udSelectionLimit").Value = 3;
+                        Harness.Control<ComboBox>(dlg, "cbLanguage").SelectedIndex = 2;
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnOK"));
                     }))
                     {
                         Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -194,20 +119,20 @@ namespace YourAssistant4Outlook.Tests
                     // new mail: only the one where John is in copy is sorted
                     harness.Explorer.DeliverIncoming();
                     Harness.Pump(500);
-                    Assert.NotNull(ConfigUi.Item(harness, "\\" + ConfigUi.MailboxStore + "\\Customers\\Contoso", "Adatum quarterly review"));
-                    Assert.NotNull(ConfigUi.Item(harness, "\\" + ConfigUi.MailboxStore + "\\Inbox", "Alpha status update"));
+                    Assert.NotNull(Harness.Item(harness.Folder("\\" + ConfigUi.MailboxStore + "\\Customers\\Contoso"), "Adatum quarterly review"));
+                    Assert.NotNull(Harness.Item(harness.Folder("\\" + ConfigUi.MailboxStore + "\\Inbox"), "Alpha status update"));
 
                     // sorting only from the Inbox: Alice's mail in Alpha gets no suggestion (Beta
                     // otherwise)
                     OfficeCommandBarButton sort = harness.Explorer.CommandBarSet.GetButtons().First(b => b.Tag == "YourAssistantSort");
                     string inbox = "\\" + ConfigUi.MailboxStore + "\\Inbox";
                     harness.Explorer.SwitchFolder(harness.Folder(inbox));
-                    harness.Explorer.SelectItems(ConfigUi.Item(harness, inbox, "Alpha project kickoff"));
+                    harness.Explorer.SelectItems(Harness.Item(harness.Folder(inbox), "Alpha project kickoff"));
                     Harness.Pump();
                     Assert.True(sort.Enabled);
                     string alpha = "\\" + ConfigUi.MailboxStore + "\\Projects\\Alpha";
                     harness.Explorer.SwitchFolder(harness.Folder(alpha));
-                    harness.Explorer.SelectItems(ConfigUi.Item(harness, alpha, "Alpha requirements draft"));
+                    harness.Explorer.SelectItems(Harness.Item(harness.Folder(alpha), "Alpha requirements draft"));
                     Harness.Pump();
                     Assert.False(sort.Enabled);
                 }
@@ -227,22 +152,22 @@ namespace YourAssistant4Outlook.Tests
 
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    ConfigUi.Ctl<CheckBox>(dlg, "cbAllowAutoSorting").Checked = true;
-                    ConfigUi.Ctl<ComboBox>(dlg, "cbMapType").SelectedIndex = (int)MappingType.Automatic;
+                    Harness.Control<CheckBox>(dlg, "cbAllowAutoSorting").Checked = true;
+                    Harness.Control<ComboBox>(dlg, "cbMapType").SelectedIndex = (int)MappingType.Automatic;
                     using (Harness.AnswerDialog<ArchivingJobDlg>(jobDlg =>
                     {
-                        TextBox name = ConfigUi.Ctl<TextBox>(jobDlg, "tbJobName");
+                        TextBox name = Harness.Control<TextBox>(jobDlg, "tbJobName");
                         name.Text = "Cancelled job";
                         name.Modified = true;
-                        ConfigUi.Ctl<ComboBox>(jobDlg, "cbSortStore").SelectedIndex = 1;
-                        ConfigUi.Ctl<ComboBox>(jobDlg, "cbArchiveStore").SelectedIndex = 1;
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(jobDlg, "btnSave"));
+                        Harness.Control<ComboBox>(jobDlg, "cbSortStore").SelectedIndex = 1;
+                        Harness.Control<ComboBox>(jobDlg, "cbArchiveStore").SelectedIndex = 1;
+                        ConfigUi.Click(Harness.Control<Button>(jobDlg, "btnSave"));
                     }))
                     {
-                        ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnNewJob"));
+                        ConfigUi.Click(Harness.Control<Button>(dlg, "btnNewJob"));
                     }
-                    Assert.Single(ConfigUi.Ctl<ListView>(dlg, "lvJobs").Items);
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnCancel"));
+                    Assert.Single(Harness.Control<ListView>(dlg, "lvJobs").Items);
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnCancel"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -268,15 +193,15 @@ namespace YourAssistant4Outlook.Tests
                 Assert.Equal(ThisAddIn.Status.TrialPeriod, harness.AddIn.AddinStatus);
 
                 // a wrong licence key is refused
-                using (ConfigUi.AnswerMessageBoxes(boxes))
+                using (Harness.AnswerMessageBoxes(boxes))
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    statusText = ConfigUi.Ctl<Label>(dlg, "lblStatus").Text;
-                    requestWithoutName = ConfigUi.Ctl<Button>(dlg, "btnRequestActivation").Enabled;
-                    ConfigUi.Ctl<TextBox>(dlg, "tbLicencedTo").Text = "John Doe";
-                    ConfigUi.Ctl<TextBox>(dlg, "tbLicenceKey").Text = "0123456789ABCDEF0123456789ABCDEF";
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnActivate"));
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnOK"));
+                    statusText = Harness.Control<Label>(dlg, "lblStatus").Text;
+                    requestWithoutName = Harness.Control<Button>(dlg, "btnRequestActivation").Enabled;
+                    Harness.Control<TextBox>(dlg, "tbLicencedTo").Text = "John Doe";
+                    Harness.Control<TextBox>(dlg, "tbLicenceKey").Text = "0123456789ABCDEF0123456789ABCDEF";
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnActivate"));
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnOK"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -291,8 +216,8 @@ namespace YourAssistant4Outlook.Tests
                 // the activation request opens a mail for sending
                 using (Harness.AnswerDialog<ConfigDlg>(dlg =>
                 {
-                    ConfigUi.Ctl<TextBox>(dlg, "tbLicencedTo").Text = "John Doe";
-                    ConfigUi.Click(ConfigUi.Ctl<Button>(dlg, "btnRequestActivation"));
+                    Harness.Control<TextBox>(dlg, "tbLicencedTo").Text = "John Doe";
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnRequestActivation"));
                 }))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
@@ -397,8 +322,8 @@ namespace YourAssistant4Outlook.Tests
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + proxy.Port + "/");
             try
             {
-                using (ConfigUi.AnswerMessageBoxes(boxes))
-                using (ConfigUi.AnswerForm(f => f.Text == ResourceString.Get("TEXT_42"), f =>
+                using (Harness.AnswerMessageBoxes(boxes))
+                using (Harness.AnswerForm(f => f.Text == ResourceString.Get("TEXT_42"), f =>
                 {
                     seen = f.Text + " " + f.Controls[0].Text;
                     f.Controls.Find("tbName", true)[0].Text = "jdoe";

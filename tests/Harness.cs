@@ -1,10 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using OutlookStandIn;
 using OutlookStandIn.Outlook;
+using YourAssistant4Outlook.Senders_Db;
 using Xunit;
 
 // The tests share the registry, the add-in's statics and the WinForms message loop: one at a time.
@@ -158,11 +161,44 @@ namespace YourAssistant4Outlook.Tests
         }
 
         /// <summary>
-        /// Answers the next dialog of type T: a timer looks for an open form of that type and runs the
-        /// action on it (set fields, click OK) once it is shown. Call before the code that shows the
-        /// dialog modally. The returned timer is stopped once the action ran; dispose it to give up.
+        /// The item with this subject in the folder.
         /// </summary>
-        public static Timer AnswerDialog<T>(Action<T> action) where T : Form
+        public static OutlookItem Item(OutlookFolder folder, string subject)
+        {
+            return folder.GetItems().FirstOrDefault(i => i.Subject == subject);
+        }
+
+        /// <summary>
+        /// Adds the Outlook store of this name to the database as a sorting or an archiving store, as
+        /// the database editor does, without saving.
+        /// </summary>
+        public static MessageStoreInfo Store(Harness harness, string name, bool isArchiving)
+        {
+            OutlookStore outlookStore = harness.Outlook.Mailbox.Stores.First(s => s.DisplayName == name);
+            MessageStoreInfo store = new MessageStoreInfo();
+            store.Name = outlookStore.DisplayName;
+            store.MapiID = outlookStore.StoreID;
+            store.Type = outlookStore.ExchangeStoreType;
+            store.Id = harness.AddIn.Db.MessageStores.GenerateId();
+            store.SetNew(!isArchiving, isArchiving);
+            Assert.True(harness.AddIn.Db.AddMessgeStore(store));
+            return store;
+        }
+
+        /// <summary>
+        /// The control of this name on the form, also inside containers.
+        /// </summary>
+        public static T Control<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Answers the next shown form that matches: runs the action on it once. Call before the code
+        /// that shows the form modally. The returned timer is stopped once the action ran; dispose it
+        /// to give up.
+        /// </summary>
+        public static Timer AnswerForm(Func<Form, bool> match, Action<Form> action)
         {
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -170,10 +206,58 @@ namespace YourAssistant4Outlook.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form is T && form.Visible)
+                    if (form.Visible && match(form))
                     {
                         timer.Stop();
-                        action((T)form);
+                        action(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T: runs the action on it (set fields, click OK) once it is
+        /// shown, as AnswerForm. Given a list of errors, an exception of the action closes the dialog
+        /// and is kept in the list, so the test fails instead of waiting.
+        /// </summary>
+        public static Timer AnswerDialog<T>(Action<T> action, List<Exception> errors = null) where T : Form
+        {
+            return AnswerForm(form => form is T, form =>
+            {
+                try
+                {
+                    action((T)form);
+                }
+                catch (Exception e) when (errors != null)
+                {
+                    errors.Add(e);
+                    form.AutoValidate = AutoValidate.Disable;
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Answers every message box with OK and collects its text.
+        /// </summary>
+        public static Timer AnswerMessageBoxes(List<string> texts)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "MessageBoxForm" && form.Visible && !form.IsDisposed && form.Tag == null)
+                    {
+                        form.Tag = "answered";
+                        // the message is a field of the message box form, which paints it
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        texts.Add(form.Text + ": " + (text != null ? text.GetValue(form) : ""));
+                        form.DialogResult = DialogResult.OK;
                         return;
                     }
                 }

@@ -23,11 +23,6 @@ namespace YourAssistant4Outlook.Tests
 
         #region helpers
 
-        private static T Control<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         /// <summary>
         /// A private field of a form, for the menu items, which are not controls.
         /// </summary>
@@ -45,71 +40,10 @@ namespace YourAssistant4Outlook.Tests
             form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { sender, e });
         }
 
-        /// <summary>
-        /// Answers the next dialog of type T like Harness.AnswerDialog; an exception of the action
-        /// closes the dialog and is kept in the list, so the test fails instead of waiting.
-        /// </summary>
-        private static Timer Drive<T>(List<Exception> errors, Action<T> action) where T : Form
-        {
-            return Harness.AnswerDialog<T>(form =>
-            {
-                try
-                {
-                    action(form);
-                }
-                catch (Exception e)
-                {
-                    errors.Add(e);
-                    form.AutoValidate = AutoValidate.Disable;
-                    form.Close();
-                }
-            });
-        }
-
-        /// <summary>
-        /// Answers the next message box with the button of this result and returns its text through
-        /// the list.
-        /// </summary>
-        private static Timer AnswerMessageBox(DialogResult result, List<string> texts)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.GetType().Name == "MessageBoxForm" && form.Visible)
-                    {
-                        timer.Stop();
-                        // the box draws its text itself: it is in one of its fields
-                        texts.Add(String.Join(" ", form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
-                            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form))));
-                        foreach (Button button in form.Controls.OfType<Button>())
-                        {
-                            if (button.DialogResult == result)
-                            {
-                                button.PerformClick();
-                                return;
-                            }
-                        }
-                        form.DialogResult = result;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
         private static string[] RegistryNames(string entity)
         {
             RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\YourAssistant add-in\\Outlook\\Database\\" + entity);
             return key == null ? new string[0] : key.GetSubKeyNames().Select(n => n.ToLowerInvariant()).OrderBy(n => n).ToArray();
-        }
-
-        private static OutlookItem Mail(OutlookFolder folder, string subject)
-        {
-            return folder.GetItems().First(i => i.Subject == subject);
         }
 
         /// <summary>
@@ -119,15 +53,7 @@ namespace YourAssistant4Outlook.Tests
         private static MessageStoreInfo Seed(Harness harness)
         {
             SendersDb db = harness.AddIn.Db;
-            OutlookStore mailbox = harness.Outlook.Mailbox.Stores.First(s => s.DisplayName == MailboxStore);
-
-            MessageStoreInfo store = new MessageStoreInfo();
-            store.Name = mailbox.DisplayName;
-            store.MapiID = mailbox.StoreID;
-            store.Type = mailbox.ExchangeStoreType;
-            store.Id = db.MessageStores.GenerateId();
-            store.SetNew(true, false);
-            Assert.True(db.AddMessgeStore(store));
+            MessageStoreInfo store = Harness.Store(harness, MailboxStore, false);
 
             DomainProfile domain = new DomainProfile();
             domain.SetNew("fabrikam.com", "fabrikam.com");
@@ -157,34 +83,34 @@ namespace YourAssistant4Outlook.Tests
 
             using (Harness harness = Harness.Start())
             {
-                using (Drive(errors, (DlgEmailAnalyzer dlg) =>
+                using (Harness.AnswerDialog((DlgEmailAnalyzer dlg) =>
                 {
-                    TabControl tabs = Control<TabControl>(dlg, "tabCtrl");
-                    Button next = Control<Button>(dlg, "btnNext");
+                    TabControl tabs = Harness.Control<TabControl>(dlg, "tabCtrl");
+                    Button next = Harness.Control<Button>(dlg, "btnNext");
 
                     // step 1: Next needs a store
-                    TreeView stores = Control<TreeView>(dlg, "tvMsgStores");
+                    TreeView stores = Harness.Control<TreeView>(dlg, "tvMsgStores");
                     nextWithoutStore = next.Enabled;
                     stores.Nodes.Cast<TreeNode>().First(n => n.Text == MailboxStore).Checked = true;
                     next.PerformClick();
 
                     // step 2: look up by address, add new senders
-                    Control<RadioButton>(dlg, "rbByEmailAddr").Checked = true;
-                    Control<CheckBox>(dlg, "cbAddNew").Checked = true;
+                    Harness.Control<RadioButton>(dlg, "rbByEmailAddr").Checked = true;
+                    Harness.Control<CheckBox>(dlg, "cbAddNew").Checked = true;
                     next.PerformClick();
 
                     // step 3: only the custom folders by default; step 4 then shows the folders
-                    TreeView defaults = Control<TreeView>(dlg, "tvSelDefaults");
+                    TreeView defaults = Harness.Control<TreeView>(dlg, "tvSelDefaults");
                     for (int i = 0; i < defaults.Nodes.Count; i++)
                     {
                         defaults.Nodes[i].Checked = (i == 0 || i == 5);
                     }
                     next.PerformClick();
-                    TreeView folders = Control<TreeView>(dlg, "tvStoreFolders");
+                    TreeView folders = Harness.Control<TreeView>(dlg, "tvStoreFolders");
                     Harness.Pump(() => folders.Visible && folders.Nodes.Count > 0);
 
                     // back to step 3 and on again: the store's folders are read again
-                    Control<Button>(dlg, "btnBack").PerformClick();
+                    Harness.Control<Button>(dlg, "btnBack").PerformClick();
                     Assert.Equal(2, tabs.SelectedIndex);
                     next.PerformClick();
                     Assert.True(Harness.Pump(() => folders.Visible && folders.Nodes.Count > 0));
@@ -197,14 +123,14 @@ namespace YourAssistant4Outlook.Tests
                     Harness.Pump(() => tabs.SelectedIndex == 4, 20000);
 
                     // step 5: keep senders with 2 e-mails and folders with 2 e-mails
-                    Control<NumericUpDown>(dlg, "ncThrowSenders").Value = 2;
-                    Control<NumericUpDown>(dlg, "ncThrowFolders").Value = 2;
+                    Harness.Control<NumericUpDown>(dlg, "ncThrowSenders").Value = 2;
+                    Harness.Control<NumericUpDown>(dlg, "ncThrowFolders").Value = 2;
                     next.PerformClick();
 
                     // step 6: statistics, then Finish
-                    statistics = Control<TextBox>(dlg, "tbStatistics").Text;
+                    statistics = Harness.Control<TextBox>(dlg, "tbStatistics").Text;
                     next.PerformClick();
-                }))
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantAnalyzer"));
                 }
@@ -229,7 +155,7 @@ namespace YourAssistant4Outlook.Tests
 
                 OutlookFolder inbox = harness.Folder("\\" + MailboxStore + "\\Inbox");
                 harness.Explorer.SwitchFolder(inbox);
-                harness.Explorer.SelectItems(Mail(inbox, "Alpha project kickoff"));
+                harness.Explorer.SelectItems(Harness.Item(inbox, "Alpha project kickoff"));
                 Harness.Pump();
                 OfficeCommandBarButton sort = harness.Explorer.CommandBarSet.GetButtons().First(b => b.Tag == "YourAssistantSort");
                 Assert.Equal("Projects\\Alpha", sort.Caption);
@@ -245,23 +171,23 @@ namespace YourAssistant4Outlook.Tests
             using (Harness harness = Harness.Start())
             {
                 Seed(harness);
-                using (Drive(errors, (DlgEmailAnalyzer dlg) =>
+                using (Harness.AnswerDialog((DlgEmailAnalyzer dlg) =>
                 {
-                    TabControl tabs = Control<TabControl>(dlg, "tabCtrl");
-                    Button next = Control<Button>(dlg, "btnNext");
-                    Control<TreeView>(dlg, "tvMsgStores").Nodes.Cast<TreeNode>().First(n => n.Text == MailboxStore).Checked = true;
+                    TabControl tabs = Harness.Control<TabControl>(dlg, "tabCtrl");
+                    Button next = Harness.Control<Button>(dlg, "btnNext");
+                    Harness.Control<TreeView>(dlg, "tvMsgStores").Nodes.Cast<TreeNode>().First(n => n.Text == MailboxStore).Checked = true;
                     next.PerformClick();
-                    Control<CheckBox>(dlg, "cbAddNew").Checked = true;
-                    Control<CheckBox>(dlg, "cbUpdateExisting").Checked = true;
+                    Harness.Control<CheckBox>(dlg, "cbAddNew").Checked = true;
+                    Harness.Control<CheckBox>(dlg, "cbUpdateExisting").Checked = true;
                     next.PerformClick();
                     next.PerformClick();
-                    TreeView folders = Control<TreeView>(dlg, "tvStoreFolders");
+                    TreeView folders = Harness.Control<TreeView>(dlg, "tvStoreFolders");
                     Harness.Pump(() => folders.Visible && folders.Nodes.Count > 0);
                     folders.Nodes.Find("Customers\\Contoso", true)[0].Checked = true;
                     next.PerformClick();
                     Harness.Pump(() => tabs.SelectedIndex == 4, 20000);
-                    Control<Button>(dlg, "btnCancel").PerformClick();
-                }))
+                    Harness.Control<Button>(dlg, "btnCancel").PerformClick();
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantAnalyzer"));
                 }
@@ -286,16 +212,16 @@ namespace YourAssistant4Outlook.Tests
                 Seed(harness);
                 OutlookFolder inbox = harness.Folder("\\" + MailboxStore + "\\Inbox");
                 harness.Explorer.SwitchFolder(inbox);
-                harness.Explorer.SelectItems(Mail(inbox, "Alpha project kickoff"));
+                harness.Explorer.SelectItems(Harness.Item(inbox, "Alpha project kickoff"));
 
-                using (Drive(errors, (MaintainDb dlg) =>
+                using (Harness.AnswerDialog((MaintainDb dlg) =>
                 {
-                    TreeView profiles = Control<TreeView>(dlg, "tvProfiles");
+                    TreeView profiles = Harness.Control<TreeView>(dlg, "tvProfiles");
                     preselected = profiles.SelectedNode.Text;
 
                     // rename the sender; an empty name is refused first
-                    TextBox name = Control<TextBox>(dlg, "tbSenderName");
-                    using (AnswerMessageBox(DialogResult.OK, messages))
+                    TextBox name = Harness.Control<TextBox>(dlg, "tbSenderName");
+                    using (Harness.AnswerMessageBoxes(messages))
                     {
                         name.Text = " ";
                         Handler(dlg, "tbSenderName_Validating", name, new CancelEventArgs());
@@ -304,9 +230,9 @@ namespace YourAssistant4Outlook.Tests
                     Handler(dlg, "tbSenderName_Validating", name, new CancelEventArgs());
 
                     // add an address; the one she has already is refused
-                    TreeView emails = Control<TreeView>(dlg, "tvSenderEmails");
+                    TreeView emails = Harness.Control<TreeView>(dlg, "tvSenderEmails");
                     Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
-                    using (AnswerMessageBox(DialogResult.OK, messages))
+                    using (Harness.AnswerMessageBoxes(messages))
                     {
                         Handler(dlg, "addEmailAddress_AfterLabelEdit", emails, new NodeLabelEditEventArgs(emails.Nodes[emails.Nodes.Count - 1], "ALICE.MILLER@fabrikam.com"));
                     }
@@ -314,45 +240,45 @@ namespace YourAssistant4Outlook.Tests
                     Handler(dlg, "addEmailAddress_AfterLabelEdit", emails, new NodeLabelEditEventArgs(emails.Nodes[emails.Nodes.Count - 1], "alice@fabrikam.com"));
 
                     // Beta moves above Alpha
-                    TreeView folders = Control<TreeView>(dlg, "tvSenderFolders");
+                    TreeView folders = Harness.Control<TreeView>(dlg, "tvSenderFolders");
                     folders.SelectedNode = folders.Nodes.Cast<TreeNode>().First(n => n.Text == "Projects\\Beta");
                     Field<ToolStripMenuItem>(dlg, "mnSenderUpFolder").PerformClick();
 
                     // the archive store goes into the database, then to the sender with a folder
-                    using (Drive(errors, (SelectStoreDlg stores) =>
+                    using (Harness.AnswerDialog((SelectStoreDlg stores) =>
                     {
-                        TreeView tv = Control<TreeView>(stores, "tvMsgStores");
+                        TreeView tv = Harness.Control<TreeView>(stores, "tvMsgStores");
                         tv.SelectedNode = tv.Nodes.Cast<TreeNode>().First(n => n.Text == "Archive");
-                        Control<Button>(stores, "btnOK").PerformClick();
-                    }))
+                        Harness.Control<Button>(stores, "btnOK").PerformClick();
+                    }, errors))
                     {
                         Field<ToolStripMenuItem>(dlg, "miAddMessageStore").PerformClick();
                     }
                     profiles.SelectedNode = profiles.Nodes.Find("Alice Smith", true)[0];
                     Field<ToolStripComboBox>(dlg, "cbbSenderMsgStoreType").SelectedIndex = 1;
-                    using (Drive(errors, (SelectStoreDlg stores) =>
+                    using (Harness.AnswerDialog((SelectStoreDlg stores) =>
                     {
-                        TreeView tv = Control<TreeView>(stores, "tvMsgStores");
+                        TreeView tv = Harness.Control<TreeView>(stores, "tvMsgStores");
                         tv.SelectedNode = tv.Nodes.Cast<TreeNode>().First(n => n.Text == "Archive");
-                        Control<Button>(stores, "btnOK").PerformClick();
-                    }))
+                        Harness.Control<Button>(stores, "btnOK").PerformClick();
+                    }, errors))
                     {
                         Field<ToolStripMenuItem>(dlg, "mnSenderAddMsgStore").PerformClick();
                     }
-                    using (Drive(errors, (SelectFolderDlg picker) =>
+                    using (Harness.AnswerDialog((SelectFolderDlg picker) =>
                     {
-                        TreeView tv = Control<TreeView>(picker, "tvFoldersTree");
+                        TreeView tv = Harness.Control<TreeView>(picker, "tvFoldersTree");
                         Harness.Pump(() => tv.Visible);
                         tv.SelectedNode = tv.Nodes.Find("Projects\\Alpha", true)[0];
-                        Control<Button>(picker, "btnOK").PerformClick();
-                    }))
+                        Harness.Control<Button>(picker, "btnOK").PerformClick();
+                    }, errors))
                     {
                         Field<ToolStripMenuItem>(dlg, "mnSenderAddFolder").PerformClick();
                     }
 
                     // rename the domain, add an empty one, then check and remove the empty domains
                     profiles.SelectedNode = profiles.Nodes.Find("fabrikam.com", false)[0];
-                    TextBox domainName = Control<TextBox>(dlg, "tbDomainName");
+                    TextBox domainName = Harness.Control<TextBox>(dlg, "tbDomainName");
                     domainName.Text = "fabrikam.net";
                     Handler(dlg, "tbDomainName_Validating", domainName, new CancelEventArgs());
                     Field<ToolStripMenuItem>(dlg, "miNewDomainProfile").PerformClick();
@@ -360,8 +286,8 @@ namespace YourAssistant4Outlook.Tests
                     Field<ToolStripMenuItem>(dlg, "miCheckEmptyDomains").PerformClick();
                     Field<ToolStripMenuItem>(dlg, "miRemoveCheckedDomains").PerformClick();
 
-                    Control<Button>(dlg, "BtnOK").PerformClick();
-                }))
+                    Harness.Control<Button>(dlg, "BtnOK").PerformClick();
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantMaintain"));
                 }
@@ -402,13 +328,13 @@ namespace YourAssistant4Outlook.Tests
             using (Harness harness = Harness.Start())
             {
                 Seed(harness);
-                using (Drive(errors, (MaintainDb dlg) =>
+                using (Harness.AnswerDialog((MaintainDb dlg) =>
                 {
-                    TreeView profiles = Control<TreeView>(dlg, "tvProfiles");
+                    TreeView profiles = Harness.Control<TreeView>(dlg, "tvProfiles");
                     profiles.SelectedNode = profiles.Nodes.Find("Alice Miller", true)[0];
                     Field<ToolStripMenuItem>(dlg, "miRemoveSelected").PerformClick();
-                    Control<Button>(dlg, "BtnCancel").PerformClick();
-                }))
+                    Harness.Control<Button>(dlg, "BtnCancel").PerformClick();
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantMaintain"));
                 }
@@ -436,13 +362,13 @@ namespace YourAssistant4Outlook.Tests
 
                 OutlookFolder inbox = harness.Folder("\\" + MailboxStore + "\\Inbox");
                 harness.Explorer.SwitchFolder(inbox);
-                harness.Explorer.SelectItems(Mail(inbox, "Invoice 2024-117"));
+                harness.Explorer.SelectItems(Harness.Item(inbox, "Invoice 2024-117"));
 
-                using (Drive(errors, (MaintainDb dlg) =>
+                using (Harness.AnswerDialog((MaintainDb dlg) =>
                 {
-                    Assert.Null(Control<TreeView>(dlg, "tvProfiles").SelectedNode);
-                    Control<Button>(dlg, "BtnOK").PerformClick();
-                }))
+                    Assert.Null(Harness.Control<TreeView>(dlg, "tvProfiles").SelectedNode);
+                    Harness.Control<Button>(dlg, "BtnOK").PerformClick();
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton("YourAssistantAddSender"));
                 }
@@ -465,14 +391,14 @@ namespace YourAssistant4Outlook.Tests
                 Seed(harness);
                 OutlookFolder inbox = harness.Folder("\\" + MailboxStore + "\\Inbox");
                 harness.Explorer.SwitchFolder(inbox);
-                OutlookItem invoice = Mail(inbox, "Invoice 2024-117");
+                OutlookItem invoice = Harness.Item(inbox, "Invoice 2024-117");
                 harness.Explorer.SelectItems(invoice);
 
-                using (Drive(errors, (SelectFolderDlg picker) =>
+                using (Harness.AnswerDialog((SelectFolderDlg picker) =>
                 {
-                    TreeView tree = Control<TreeView>(picker, "tvFoldersTree");
-                    TreeView list = Control<TreeView>(picker, "tvFoldersList");
-                    Button ok = Control<Button>(picker, "btnOK");
+                    TreeView tree = Harness.Control<TreeView>(picker, "tvFoldersTree");
+                    TreeView list = Harness.Control<TreeView>(picker, "tvFoldersList");
+                    Button ok = Harness.Control<Button>(picker, "btnOK");
                     Assert.True(Harness.Pump(() => tree.Visible));
                     treeRoots = tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
 
@@ -482,12 +408,12 @@ namespace YourAssistant4Outlook.Tests
                     closedWithoutSelection = !picker.Visible;
 
                     // as a list, filtered by a part of the path
-                    Control<CheckBox>(picker, "cbShowAsList").Checked = true;
-                    Control<TextBox>(picker, "tbFilterPath").Text = "Alph";
+                    Harness.Control<CheckBox>(picker, "cbShowAsList").Checked = true;
+                    Harness.Control<TextBox>(picker, "tbFilterPath").Text = "Alph";
                     filtered = list.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
                     list.SelectedNode = list.Nodes[0];
                     ok.PerformClick();
-                }))
+                }, errors))
                 {
                     Assert.True(harness.Explorer.ClickButton(ResourceString.Get("TEXT_120")));
                 }
