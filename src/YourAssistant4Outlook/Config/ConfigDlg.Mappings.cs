@@ -28,16 +28,10 @@ namespace YourAssistant4Outlook.Config
             Globals.ThisAddIn.Db.GetMessageStores(SortMessageStoreType.mstArchiving, out archiveStores);
 
             m_showingMapping = true;
-            if (sortStores != null)
-            {
-                foreach (MessageStoreInfo mi in sortStores)
-                    cbMapSortStore.Items.Add(new DisplayMessageStoreInfo(mi));
-            }
-            if (archiveStores != null)
-            {
-                foreach (MessageStoreInfo mi in archiveStores)
-                    cbMapArchiveStore.Items.Add(new DisplayMessageStoreInfo(mi));
-            }
+            foreach (MessageStoreInfo mi in sortStores)
+                cbMapSortStore.Items.Add(new DisplayMessageStoreInfo(mi));
+            foreach (MessageStoreInfo mi in archiveStores)
+                cbMapArchiveStore.Items.Add(new DisplayMessageStoreInfo(mi));
             if (cbMapSortStore.Items.Count > 0)
                 cbMapSortStore.SelectedIndex = 0;
             if (cbMapArchiveStore.Items.Count > 0)

@@ -101,7 +101,7 @@ namespace YourAssistant4Outlook.Config
         {
             MessageStoreInfo info = null;
 
-            if (Globals.ThisAddIn.Db.GetMessageStore(storeId, out info) && info != null)
+            if (Globals.ThisAddIn.Db.GetMessageStore(storeId, out info))
                 return info.Name;
 
             return storeId.ToString();

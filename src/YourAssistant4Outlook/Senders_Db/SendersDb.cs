@@ -121,25 +121,18 @@ namespace YourAssistant4Outlook.Senders_Db
             // senders: a profile renamed while saved removes the key of its former name at every
             // later save, instead of its own key. It may thus remove a key that another profile
             // has just written, and it leaves the removed addresses and folders in its own key.
-            // The own keys are therefore removed first, and the profiles whose key went missing
+            // Every sender key is therefore removed first, and the profiles whose key went missing
             // are written again at the end.
             List<SenderProfile> senders = new List<SenderProfile>();
-            names.Clear();
             foreach (SenderProfile sender in m_senders.Values)
             {
                 if (sender.Valid)
-                {
                     senders.Add(sender);
-                    names.Add(sender.Name);
-                }
             }
+            names.Clear();
             DeleteOtherKeys("Senders", names);
             if (RegConfig.OpenDatabaseKey(out databaseKey, "Senders", true))
             {
-                foreach (SenderProfile sender in senders)
-                {
-                    DeleteEntityKey(databaseKey, sender.Name);
-                }
                 foreach (SenderProfile sender in senders)
                 {
                     sender.Save();
@@ -546,26 +539,9 @@ namespace YourAssistant4Outlook.Senders_Db
                 foreach (string key in databaseKey.GetSubKeyNames())
                 {
                     if (!names.Exists(name => String.Equals(name, key, StringComparison.OrdinalIgnoreCase)))
-                        DeleteEntityKey(databaseKey, key);
+                        databaseKey.DeleteSubKeyTree(key);
                 }
                 databaseKey.Close();
-            }
-        }
-
-        /// <summary>
-        /// Remove the subkey of an entity if it exists. An empty name would stand for the parent
-        /// key itself, so it is skipped.
-        /// </summary>
-        private static void DeleteEntityKey(RegistryKey parentKey, string name)
-        {
-            if (name != null && name.Length > 0)
-            {
-                RegistryKey entityKey = parentKey.OpenSubKey(name);
-                if (entityKey != null)
-                {
-                    entityKey.Close();
-                    parentKey.DeleteSubKeyTree(name);
-                }
             }
         }
 
