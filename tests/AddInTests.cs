@@ -119,6 +119,8 @@ namespace YourAssistant4Outlook.Tests
                 {
                     RegConfig.SaveConfigProperty("MessageSorting", setting, true);
                 }
+                // the explorer shows another folder than the Inbox
+                harness.Explorer.SwitchFolder(harness.Folder(Root + "\\Sent Items"));
                 harness.Explorer.DeliverIncoming();
                 Harness.Pump();
                 List<OutlookItem> items = harness.Outlook.Mailbox.Stores.SelectMany(s => AllFolders(s.Root.GetFolders())).SelectMany(f => f.GetItems()).ToList();
@@ -167,6 +169,31 @@ namespace YourAssistant4Outlook.Tests
             {
                 Assert.Equal(instanceId, harness.AddIn.InstanceId);
                 Assert.Equal(ThisAddIn.Status.TrialPeriod, harness.AddIn.AddinStatus);
+            }
+
+            // a deleted instance id beside the database disables the mail commands, not the licence page
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Harness.AddInRegistryKey + "\\Outlook", true))
+            {
+                key.DeleteValue("");
+            }
+            using (Harness harness = Harness.Start(keepRegistry: true))
+            {
+                Assert.Equal(ThisAddIn.Status.Disabled, harness.AddIn.AddinStatus);
+                Assert.False(harness.Explorer.ClickButton("YourAssistantSort"));
+                string statusText = null;
+                bool request = true;
+                using (Harness.AnswerDialog<ConfigDlg>(dlg =>
+                {
+                    Harness.Control<TextBox>(dlg, "tbLicencedTo").Text = "John Doe";
+                    statusText = Harness.Control<Label>(dlg, "lblStatus").Text;
+                    request = Harness.Control<Button>(dlg, "btnRequestActivation").Enabled;
+                    ConfigUi.Click(Harness.Control<Button>(dlg, "btnCancel"));
+                }))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantConfig"));
+                }
+                Assert.Equal(ResourceString.Get("TEXT_6"), statusText);
+                Assert.False(request);
             }
         }
 
@@ -305,6 +332,22 @@ namespace YourAssistant4Outlook.Tests
                 Assert.False(mail.UnRead);
                 Assert.False(ribbon.btnSort.Enabled);
                 Assert.False(ribbon.menuOtherFolders.Enabled);
+
+                // a mail outside the Inbox gets no suggestions when sorting from the Inbox only
+                MessageStoreInfo archive = Harness.Store(harness, "Archive", true);
+                SenderProfile alice = Profile(harness, "Alice Miller");
+                harness.AddIn.Db.AssignMessageStoreToSender(archive.Id, ref alice);
+                alice.AddSortFolder(archive.Id, "Projects\\Alpha", 1, 3);
+                RegConfig.SaveConfigProperty("MessageSorting", "OfferArchivingFolders", true);
+                RegConfig.SaveConfigProperty("MessageSorting", "SortFromInboxOnly", true);
+                Assert.False(harness.Explorer.OpenItem(mail).Ribbons.OfType<MailReadRibbonEx>().Single().btnSort.Enabled);
+
+                // a folder of another store is offered with its store's name and the mail goes there
+                RegConfig.SaveConfigProperty("MessageSorting", "SortFromInboxOnly", false);
+                inspector = harness.Explorer.OpenItem(mail);
+                Assert.True(inspector.ClickRibbonButton("Archive > Projects\\Alpha"));
+                Harness.Pump();
+                Assert.Same(harness.Folder("\\Archive\\Projects\\Alpha"), mail.Folder);
             }
         }
 
@@ -319,6 +362,13 @@ namespace YourAssistant4Outlook.Tests
         {
             Assert.Equal(new[] { Root + "\\Projects\\Alpha", Root + "\\Customers\\Contoso" },
                          DeliverWith("AllowAutoSorting"));
+        }
+
+        [Fact]
+        public void SortFromInboxOnlySortsNewMailWhateverFolderTheExplorerShows()
+        {
+            Assert.Equal(new[] { Root + "\\Projects\\Alpha", Root + "\\Customers\\Contoso" },
+                         DeliverWith("AllowAutoSorting", "SortFromInboxOnly"));
         }
 
         [Fact]
@@ -442,6 +492,21 @@ namespace YourAssistant4Outlook.Tests
                 Assert.Equal("northwind.com", created.Domain);
                 Assert.True(created.HasEmail("carol.white@northwind.com"));
                 Assert.Same(created, Profile(harness, "Carol White"));
+
+                // a sender without a name is not written; the saved senders stay
+                Harness.Item(harness.Folder(Inbox), "Woodgrove monthly digest").SenderName = "";
+                SelectInInbox(harness, "Woodgrove monthly digest");
+                List<Exception> errors = new List<Exception>();
+                using (Harness.AnswerMessageBoxes(new List<string>()))
+                using (Harness.AnswerDialog<MaintainDb>(dlg => ((Button)dlg.Controls.Find("BtnOK", true)[0]).PerformClick(), errors))
+                {
+                    Assert.True(harness.Explorer.ClickButton("YourAssistantAddSender"));
+                }
+                Assert.Empty(errors);
+                using (RegistryKey senders = Registry.CurrentUser.OpenSubKey(Harness.AddInRegistryKey + "\\Outlook\\Database\\Senders"))
+                {
+                    Assert.Equal(4, senders.SubKeyCount);
+                }
             }
         }
 

@@ -130,6 +130,8 @@ namespace YourAssistant4Outlook.Tests
                 }
                 Assert.Equal("Old mail " + JobReport.StatusText(JobReport.Result.finishedSuccessfully), lines[0]);
                 Assert.Contains(String.Format(ResourceString.Get("TEXT_96"), 5), lines);
+                // the Cancel reloaded the plan with its next date
+                Assert.Equal(report.StartTime.AddDays(1), harness.AddIn.Config.JobPlans.Single().PlannedTo);
             }
         }
 
@@ -167,6 +169,10 @@ namespace YourAssistant4Outlook.Tests
                         ArchivingFoldersMapping mapping = new ArchivingFoldersMapping();
                         mapping.SetNew(1, 2, MappingType.Automatic);
                         harness.AddIn.Config.AddFolderMapping(mapping);
+                        check();
+                        // a cleared name
+                        name.Text = "";
+                        name.Modified = true;
                         check();
                         ConfigUi.Click(Harness.Control<Button>(jobDlg, "btnCancel"));
                     }))
@@ -207,7 +213,8 @@ namespace YourAssistant4Outlook.Tests
             Assert.Equal(new string[] {
                 "False " + ResourceString.Get("TEXT_57"),
                 "False " + ResourceString.Get("TEXT_62"),
-                "True " + ResourceString.Get("TEXT_63") }, job);
+                "True " + ResourceString.Get("TEXT_63"),
+                "False " + ResourceString.Get("TEXT_57") }, job);
             Assert.Equal(new string[] {
                 "True " + ResourceString.Get("TEXT_63"),
                 "False " + ResourceString.Get("TEXT_85"),

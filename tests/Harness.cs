@@ -236,6 +236,9 @@ namespace YourAssistant4Outlook.Tests
                     errors.Add(e);
                     form.AutoValidate = AutoValidate.Disable;
                     form.Close();
+                    // a form whose own checks keep it open is closed for good
+                    if (form.Visible)
+                        form.Dispose();
                 }
             });
         }

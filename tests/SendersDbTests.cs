@@ -239,6 +239,18 @@ namespace YourAssistant4Outlook.Tests
                     Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
                     Handler(dlg, "addEmailAddress_AfterLabelEdit", emails, new NodeLabelEditEventArgs(emails.Nodes[emails.Nodes.Count - 1], "alice@fabrikam.com"));
 
+                    // an address typed with capitals is kept lower-cased, so that it can be removed
+                    Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
+                    TreeNode typed = emails.Nodes[emails.Nodes.Count - 1];
+                    emails.Controls.OfType<TextBox>().Single().Text = "Zed@Fabrikam.COM";
+                    typed.EndEdit(false);
+                    Assert.Equal("Zed@Fabrikam.COM", typed.Text);
+                    emails.SelectedNode = typed;
+                    using (Harness.AnswerForm(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    {
+                        Field<ToolStripMenuItem>(dlg, "mnRemoveSenderEmail").PerformClick();
+                    }
+
                     // Beta moves above Alpha
                     TreeView folders = Harness.Control<TreeView>(dlg, "tvSenderFolders");
                     folders.SelectedNode = folders.Nodes.Cast<TreeNode>().First(n => n.Text == "Projects\\Beta");

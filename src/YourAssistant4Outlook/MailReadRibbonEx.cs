@@ -210,8 +210,10 @@ namespace YourAssistant4Outlook
                     (inspector.CurrentItem as outlook.MeetingItem).UnRead = false;
                 }
 
-                // The button's label goes along as the target, so for other accounts it includes
-                // the "store > " prefix added in the Load handler.
+                // For other accounts the Load handler prefixes the label with "store > ", which is
+                // dropped so that only the folder path goes along as the target.
+                if (selectLabel.IndexOf(" > ") > 0)
+                    selectLabel = selectLabel.Substring(selectLabel.IndexOf(" > ") + 3);
                 Globals.ThisAddIn.DoMessagesSort(iFolderId, selectLabel, m_senderProfile, inspector.CurrentItem);
 
                 // Both controls are disabled after one sort so the same item cannot be filed twice

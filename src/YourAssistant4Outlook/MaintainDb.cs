@@ -457,7 +457,7 @@ namespace YourAssistant4Outlook
                 }
                 else
                 {
-                    domain.Emails.Add(label);
+                    domain.Emails.Add(label.ToLower());
                     domain.SetModified();
                 }
             }
@@ -507,7 +507,7 @@ namespace YourAssistant4Outlook
                         }
                         if (!e.CancelEdit)
                         {
-                            senderProfile.Emails.Add(label);
+                            senderProfile.Emails.Add(label.ToLower());
                             senderProfile.SetModified();
                         }
                     }

@@ -648,6 +648,8 @@ namespace YourAssistant4Outlook
             }
 
             m_jobPlan.SetModified();
+            // Saved at once, so that a reload of the configuration keeps the next date
+            m_jobPlan.Save();
 
             Globals.ThisAddIn.ArchivingManager.SetPlanFinished(m_jobPlan.Id);
 

@@ -417,8 +417,8 @@ namespace YourAssistant4Outlook
                     {
                         MAPIFolder inbox = Application.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox) as MAPIFolder;
                         // When sorting only from the Inbox, items from any other folder get no
-                        // suggestions; the current folder must then be non-null.
-                        if (inbox.EntryID != m_explorer.CurrentFolder.EntryID)
+                        // suggestions; the item's own folder counts when the caller passes it.
+                        if (folderPath != null ? inbox.FolderPath != folderPath : inbox.EntryID != m_explorer.CurrentFolder.EntryID)
                         {
                             processNextEmail = false;
                         }
@@ -1788,7 +1788,7 @@ namespace YourAssistant4Outlook
                 object objValue = addinKey.GetValue(null);
 
                 // No default value and no Database subkey marks a first run, which starts the
-                // trial; a Database subkey without a default value leaves the status Unknown.
+                // trial; a Database subkey without a default value disables the add-in.
                 if (objValue == null)
                 {
                     // check if first instance
@@ -1820,6 +1820,10 @@ namespace YourAssistant4Outlook
                         DateTime trialPeriodStarted = new DateTime(Convert.ToInt64(strTicks, 16));
                         YourAssistant4Outlook.Config.PeriodRange trialPeriodLength = new YourAssistant4Outlook.Config.PeriodRange(1, YourAssistant4Outlook.Config.RepeatableUnit.unitMonths);
                         m_trialPeriodExpireOn = trialPeriodLength.AddPeriodToDateTime(trialPeriodStarted);
+                    }
+                    else
+                    {
+                        m_status = Status.Disabled;
                     }
                 }
                 else

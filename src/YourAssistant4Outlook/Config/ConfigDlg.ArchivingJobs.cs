@@ -219,8 +219,8 @@ namespace YourAssistant4Outlook.Config
                 // New job
                 //
 
-                // Check for a modified name and selected stores
-                ret = tbJobName.Modified && cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0;
+                // Check for a modified, non-empty name and selected stores
+                ret = tbJobName.Modified && tbJobName.TextLength > 0 && cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0;
 
                 // Check if custom mapping is on, then at least one folder is checked
                 if (ret)
@@ -246,7 +246,7 @@ namespace YourAssistant4Outlook.Config
                 //
                 // See if there's a reason we can't save, and if so, report
                 //
-                if (!tbJobName.Modified)
+                if (!tbJobName.Modified || tbJobName.TextLength == 0)
                 {
                     status.Text = ResourceString.Get("TEXT_57");
                 }
@@ -273,14 +273,18 @@ namespace YourAssistant4Outlook.Config
                 // Editing existing job
                 //
 
-                // Check combos
-                ret = cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0;
+                // Check the name and the combos
+                ret = tbJobName.TextLength > 0 && cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0;
 
                 //
                 // See if there's a reason we can't save, and if so, overwrite the message about save with
                 // the reason cannot save
                 //
-                if (cbSortStore.SelectedIndex <= 0)
+                if (tbJobName.TextLength == 0)
+                {
+                    status.Text = ResourceString.Get("TEXT_57");
+                }
+                else if (cbSortStore.SelectedIndex <= 0)
                 {
                     status.Text = ResourceString.Get("TEXT_58");
                 }

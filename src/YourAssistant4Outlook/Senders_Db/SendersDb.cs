@@ -129,15 +129,18 @@ namespace YourAssistant4Outlook.Senders_Db
                 if (sender.Valid)
                     senders.Add(sender);
             }
+            // A profile without a name would be written into the Senders key itself, so it is
+            // not written.
+            List<SenderProfile> named = senders.FindAll(sender => !String.IsNullOrEmpty(sender.Name));
             names.Clear();
             DeleteOtherKeys("Senders", names);
             if (RegConfig.OpenDatabaseKey(out databaseKey, "Senders", true))
             {
-                foreach (SenderProfile sender in senders)
+                foreach (SenderProfile sender in named)
                 {
                     sender.Save();
                 }
-                foreach (SenderProfile sender in senders)
+                foreach (SenderProfile sender in named)
                 {
                     RegistryKey senderKey = databaseKey.OpenSubKey(sender.Name);
                     if (senderKey != null)
