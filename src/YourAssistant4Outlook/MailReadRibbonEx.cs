@@ -101,15 +101,15 @@ namespace YourAssistant4Outlook
                         if (sortFolders[0].Substring(0, 4) == strId)
                         {
                             sortFolders[0] = sortFolders[0].Substring(4);
+                            this.btnSort.Tag = null;
                         }
                         else
                         {
                             MessageStoreInfo messageStore = null;
 
                             // The Tag keeps the four-digit prefix of a folder in another account
-                            // so that btnSort_Click can pass it on as a number. btnSort.Tag is set
-                            // only on this branch and is never cleared, so it can carry over from
-                            // an earlier item to one from the current account.
+                            // so that btnSort_Click can pass it on as a number; the other branch
+                            // clears it, so it never carries over from an earlier item.
                             this.btnSort.Tag = sortFolders[0].Substring(0, 4);
                             if (Globals.ThisAddIn.Db.GetMessageStore(Convert.ToUInt32(this.btnSort.Tag), out messageStore))
                             {

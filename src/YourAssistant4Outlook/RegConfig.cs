@@ -38,6 +38,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -59,9 +60,9 @@ namespace YourAssistant4Outlook
                     {
                         object _value = userKey.GetValue(propertyId);
                         string __value = _value.ToString();
-                        // A conversion failure is caught below and reported as false, leaving the
-                        // ref argument unchanged.
-                        value = Convert.ToUInt32(__value);
+                        // The DWord comes back signed and is taken bit for bit; a conversion failure
+                        // is caught below and reported as false, leaving the ref argument unchanged.
+                        value = unchecked((uint)Convert.ToInt32(__value));
                         bRet = true;
                     }
                 }
@@ -69,6 +70,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -99,6 +101,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -125,6 +128,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -148,6 +152,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -171,6 +176,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                userKey.Close();
             }
 
             return bRet;
@@ -195,6 +201,7 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
+                regKey = null;
             }
 
             bRet = (regKey != null);
@@ -223,6 +230,7 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
+                regKey = null;
             }
 
             bRet = (regKey != null);
@@ -251,6 +259,7 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
+                regKey = null;
             }
 
             bRet = (regKey != null);
@@ -277,6 +286,7 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
+                regKey = null;
             }
 
             bRet = (regKey != null);
@@ -303,6 +313,7 @@ namespace YourAssistant4Outlook
             }
             catch (Exception e)
             {
+                regKey = null;
             }
 
             bRet = (regKey != null);
@@ -325,7 +336,7 @@ namespace YourAssistant4Outlook
                     {
                         object _value = _regKey.GetValue(property);
                         string __value = _value.ToString();
-                        value = Convert.ToUInt32(__value);
+                        value = unchecked((uint)Convert.ToInt32(__value));
                         bRet = true;
                     }
                 }
@@ -333,6 +344,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
             return bRet;
         }
@@ -360,6 +372,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
 
             return bRet;
@@ -393,6 +406,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
 
             return bRet;
@@ -416,6 +430,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
 
             return bRet;
@@ -437,6 +452,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
 
             return bRet;
@@ -461,6 +477,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
             return bRet;
         }
@@ -484,6 +501,7 @@ namespace YourAssistant4Outlook
                 {
                     bRet = false;
                 }
+                _regKey.Close();
             }
 
             return bRet;

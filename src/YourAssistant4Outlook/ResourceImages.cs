@@ -31,12 +31,14 @@ namespace YourAssistant4Outlook
             {
                 // The image list rescales the bitmap to 16 by 16 at 24-bit colour. For example, a
                 // 32 by 32 resource comes back as 16 by 16.
-                ImageList imgList = new ImageList();
-                imgList.ColorDepth = ColorDepth.Depth24Bit;
-                imgList.TransparentColor = Color.Transparent;
-                imgList.ImageSize = new Size(16, 16);
-                imgList.Images.Add(bitmap);
-                icoObj = Convert(imgList.Images[0]);
+                using (ImageList imgList = new ImageList())
+                {
+                    imgList.ColorDepth = ColorDepth.Depth24Bit;
+                    imgList.TransparentColor = Color.Transparent;
+                    imgList.ImageSize = new Size(16, 16);
+                    imgList.Images.Add(bitmap);
+                    icoObj = Convert(imgList.Images[0]);
+                }
             }
             catch (Exception e)
             {
