@@ -125,6 +125,7 @@ namespace YourAssistant4Outlook.Tests
                     // step 5: keep senders with 2 e-mails and folders with 2 e-mails
                     Harness.Control<NumericUpDown>(dlg, "ncThrowSenders").Value = 2;
                     Harness.Control<NumericUpDown>(dlg, "ncThrowFolders").Value = 2;
+                    Harness.Control<CheckBox>(dlg, "cbRemoveDomains").Checked = true;
                     next.PerformClick();
 
                     // step 6: statistics, then Finish
@@ -141,8 +142,9 @@ namespace YourAssistant4Outlook.Tests
             Assert.NotNull(statistics);
             Assert.Contains("alice miller", RegistryNames("Senders"));
             Assert.Contains("erin black", RegistryNames("Senders"));
-            // Carol White has one e-mail in the mailbox: thrown away
+            // Carol White has one e-mail in the mailbox: thrown away, and her domain with her
             Assert.DoesNotContain("carol white", RegistryNames("Senders"));
+            Assert.DoesNotContain("northwind.com", RegistryNames("Domains"));
             Assert.Contains("fabrikam.com", RegistryNames("Domains"));
             Assert.Single(RegistryNames("MessageStores"));
 
@@ -239,6 +241,13 @@ namespace YourAssistant4Outlook.Tests
                     Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
                     Handler(dlg, "addEmailAddress_AfterLabelEdit", emails, new NodeLabelEditEventArgs(emails.Nodes[emails.Nodes.Count - 1], "alice@fabrikam.com"));
 
+                    // an entry without '@' is kept when confirmed
+                    Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
+                    using (Harness.AnswerForm(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = DialogResult.Yes))
+                    {
+                        Handler(dlg, "addEmailAddress_AfterLabelEdit", emails, new NodeLabelEditEventArgs(emails.Nodes[emails.Nodes.Count - 1], "Alice"));
+                    }
+
                     // an address typed with capitals is kept lower-cased, so that it can be removed
                     Field<ToolStripMenuItem>(dlg, "mnAddSenderEmail").PerformClick();
                     TreeNode typed = emails.Nodes[emails.Nodes.Count - 1];
@@ -320,7 +329,7 @@ namespace YourAssistant4Outlook.Tests
                 SenderProfile alice;
                 Assert.True(db.GetSenderProfileByName("Alice Smith", out alice));
                 Assert.Equal("fabrikam.net", alice.Domain);
-                Assert.Equal(new[] { "alice.miller@fabrikam.com", "alice@fabrikam.com" }, alice.Emails.OrderBy(a => a).ToArray());
+                Assert.Equal(new[] { "alice", "alice.miller@fabrikam.com", "alice@fabrikam.com" }, alice.Emails.OrderBy(a => a).ToArray());
 
                 MessageStoreInfo mailbox = db.MessageStores.First(s => s.Name == MailboxStore);
                 MessageStoreInfo archive = db.MessageStores.First(s => s.Name == "Archive");
@@ -337,12 +346,17 @@ namespace YourAssistant4Outlook.Tests
         public void EditorCancelKeepsTheDatabase()
         {
             List<Exception> errors = new List<Exception>();
+            bool goneInItalics = false;
             using (Harness harness = Harness.Start())
             {
                 Seed(harness);
+                // a store that Outlook no longer has is listed in italics
+                MessageStoreInfo gone = Harness.Store(harness, "Archive", true);
+                gone.MapiID = "gone";
                 using (Harness.AnswerDialog((MaintainDb dlg) =>
                 {
                     TreeView profiles = Harness.Control<TreeView>(dlg, "tvProfiles");
+                    goneInItalics = profiles.Nodes.Find(gone.Id.ToString(), false)[0].NodeFont.Italic;
                     profiles.SelectedNode = profiles.Nodes.Find("Alice Miller", true)[0];
                     Field<ToolStripMenuItem>(dlg, "miRemoveSelected").PerformClick();
                     Harness.Control<Button>(dlg, "BtnCancel").PerformClick();
@@ -352,6 +366,7 @@ namespace YourAssistant4Outlook.Tests
                 }
 
                 Assert.Empty(errors);
+                Assert.True(goneInItalics);
                 SenderProfile alice;
                 Assert.True(harness.AddIn.Db.GetSenderProfileByName("Alice Miller", out alice));
                 Assert.True(alice.Valid);
@@ -524,6 +539,18 @@ namespace YourAssistant4Outlook.Tests
                 Assert.True(alice.GetSortMessageStore(store.Id, out sortStore));
                 Assert.Equal(new[] { "Projects\\Alpha" }, sortStore.Folders.Select(f => f.Path).ToArray());
                 Assert.Single(db.Senders);
+
+                // the same through the profiles' own save, the sender found by a loaded address
+                Assert.True(db.Senders.GetSenderProfileByAddress("alice.miller@fabrikam.com", out alice));
+                Assert.True(alice.AddEmailAddress("alice@fabrikam.com"));
+                alice.Rename("Alice Jones");
+                db.Senders.Save();
+                alice.RemoveEmail("alice@fabrikam.com");
+                db.Senders.Save();
+                Assert.Equal(new[] { "alice jones" }, RegistryNames("Senders"));
+                db.Reload();
+                Assert.True(db.GetSenderProfileByName("Alice Jones", out alice));
+                Assert.Equal(new[] { "alice.miller@fabrikam.com" }, alice.Emails.ToArray());
             }
         }
 

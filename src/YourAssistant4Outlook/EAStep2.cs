@@ -74,8 +74,11 @@ namespace YourAssistant4Outlook
             RegConfig.SaveAnalyzerProperty("Page2", "rbByEmailAddr", m_rbByEmailAddr.Checked);
             RegConfig.SaveAnalyzerProperty("Page2", "cbAddNew", m_cbAddNew.Checked);
             RegConfig.SaveAnalyzerProperty("Page2", "cbUpdateExisting", m_cbUpdateExisting.Checked);
-            RegConfig.SaveAnalyzerProperty("Page2", "cbReorderOnly", m_cbReorderOnly.Checked);
-            RegConfig.SaveAnalyzerProperty("Page2", "cbResetDomain", m_cbResetDomain.Checked);
+            // A disabled option keeps the value stashed when it was disabled.
+            if (m_cbReorderOnly.Enabled)
+                RegConfig.SaveAnalyzerProperty("Page2", "cbReorderOnly", m_cbReorderOnly.Checked);
+            if (m_cbResetDomain.Enabled)
+                RegConfig.SaveAnalyzerProperty("Page2", "cbResetDomain", m_cbResetDomain.Checked);
 
 
             // The environment is created lazily on the first forward move and reused on later

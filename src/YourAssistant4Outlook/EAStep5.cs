@@ -77,10 +77,10 @@ namespace YourAssistant4Outlook
 
             // All right, start the processing and then move to step 6
             DoThrowAway();
-            // The order matters. Domains are checked after senders are thrown away, and priorities
-            // are set only for senders that are still valid.
-            DoRemoveEmptyDomains();
+            // The order matters. Domains are checked after senders are thrown away or removed, and
+            // priorities are set only for senders that are still valid.
             DoRemoveInactiveSenders();
+            DoRemoveEmptyDomains();
             DoSetFolderPriorities();
 
             return true;
@@ -201,9 +201,8 @@ namespace YourAssistant4Outlook
                     {
                         foreach (KeyValuePair<string, Senders_Db.SenderProfile> p in senders)
                         {
-                            // Every sender entry counts, including ones already marked deleted. A
-                            // domain is kept if any entry refers to it.
-                            if (p.Value.Domain == dp.Name)
+                            // A domain is kept if a valid sender refers to it.
+                            if (p.Value.Valid && p.Value.Domain == dp.Name)
                             {
                                 bUsed = true;
                                 break;

@@ -89,7 +89,7 @@ namespace YourAssistant4Outlook
                 // A store that MAPI can no longer resolve is still listed, shown in italics.
                 if (store == null)
                 {
-                    node.NodeFont = new Font(node.NodeFont, FontStyle.Italic);
+                    node.NodeFont = new Font(tvProfiles.Font, FontStyle.Italic);
                 }
                 if (msgStore.Type == Office.OlExchangeStoreType.olPrimaryExchangeMailbox)
                 {
@@ -505,11 +505,11 @@ namespace YourAssistant4Outlook
                                 }
                             }
                         }
-                        if (!e.CancelEdit)
-                        {
-                            senderProfile.Emails.Add(label.ToLower());
-                            senderProfile.SetModified();
-                        }
+                    }
+                    if (!e.CancelEdit)
+                    {
+                        senderProfile.Emails.Add(label.ToLower());
+                        senderProfile.SetModified();
                     }
                 }
             }
@@ -1102,7 +1102,9 @@ namespace YourAssistant4Outlook
 
         private void tbSenderDomainName_Validating(object sender, CancelEventArgs e)
         {
-            if (tbSenderDomainName.Tag is SenderProfile)
+            // An unchanged domain is not checked again.
+            if (tbSenderDomainName.Tag is SenderProfile &&
+                tbSenderDomainName.Text.Trim() != (tbSenderDomainName.Tag as SenderProfile).Domain)
             {
                 SenderProfile senderProfile = tbSenderDomainName.Tag as SenderProfile;
 

@@ -23,6 +23,7 @@ namespace YourAssistant4Outlook.Senders_Db
                 string name = i.ToString();
                 emailKeys.SetValue(name, this[i - 1], RegistryValueKind.String);
             }
+            emailKeys.Close();
         }
 
         /// <summary>
@@ -330,7 +331,7 @@ namespace YourAssistant4Outlook.Senders_Db
         public bool Rename(string name)
         {
             bool bRes = true;
-            if (m_status == DbEntityStatus.esSaved)
+            if (m_status == DbEntityStatus.esSaved || (m_status == DbEntityStatus.esModified && m_savedName == null))
             {
                 m_savedName = m_name;
             }
@@ -364,6 +365,7 @@ namespace YourAssistant4Outlook.Senders_Db
                     Emails.Save(ref profilesKey);
                     MsgStores.Save(ref profilesKey);
                     m_status = DbEntityStatus.esSaved;
+                    m_savedName = null;
                 }
                 profilesKey.Close();
             }
@@ -490,8 +492,7 @@ namespace YourAssistant4Outlook.Senders_Db
         }
 
         /// <summary>
-        /// Profiles loaded here go straight into the dictionary, so their addresses are not put
-        /// into the address index and GetSenderProfileByAddress will not find them. Calling Load
+        /// The addresses of the profiles loaded here go into the address index too. Calling Load
         /// twice with the same names throws on the duplicate key.
         /// </summary>
         public void Load()
@@ -507,6 +508,10 @@ namespace YourAssistant4Outlook.Senders_Db
                     if (senderProfile.Load(ref profilesKey, name))
                     {
                         this.Add(name, senderProfile);
+                        foreach (string email in senderProfile.Emails)
+                        {
+                            m_emailsIndexer[email] = name;
+                        }
                     }
                 }
                 profilesKey.Close();

@@ -97,9 +97,10 @@ namespace YourAssistant4Outlook.Senders_Db {
 				}
 
 				if (Valid) {
-					// The variable now refers to the child key, and only that child is closed
-					// below.
-					databaseKey = databaseKey.CreateSubKey(m_name);
+					// The "Domains" key is closed, and databaseKey goes on with the child key.
+					Microsoft.Win32.RegistryKey domainKey = databaseKey.CreateSubKey(m_name);
+					databaseKey.Close();
+					databaseKey = domainKey;
 
 					m_emails.Save(ref databaseKey);
 					m_sortMsgStores.Save(ref databaseKey);
@@ -133,7 +134,7 @@ namespace YourAssistant4Outlook.Senders_Db {
 		public bool IsDomainAddress(string emailAddress) {
 			bool ret = false;
 			foreach (string email in m_emails) {
-				ret |= emailAddress.ToLower().IndexOf(email.ToLower()) > 0;
+				ret |= emailAddress.ToLower().IndexOf(email.ToLower()) >= 0;
 			}
 			return ret;
 		}

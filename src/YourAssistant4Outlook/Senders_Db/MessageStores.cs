@@ -126,7 +126,9 @@ namespace YourAssistant4Outlook.Senders_Db
 
                 if (Valid)
                 {
-                    rk = rk.CreateSubKey(m_id.ToString());
+                    rk2 = rk.CreateSubKey(m_id.ToString());
+                    rk.Close();
+                    rk = rk2;
                     rk.SetValue("Name", m_name, RegistryValueKind.String);
                     rk.SetValue("MapiID", m_mapiId, RegistryValueKind.String);
                     // The enum is stored as a DWord and read back through Int32.

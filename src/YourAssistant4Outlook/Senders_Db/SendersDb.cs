@@ -118,9 +118,8 @@ namespace YourAssistant4Outlook.Senders_Db
             }
             m_domains.RemoveAll(domain => !domain.Valid);
 
-            // senders: a profile renamed while saved removes the key of its former name at every
-            // later save, instead of its own key. It may thus remove a key that another profile
-            // has just written, and it leaves the removed addresses and folders in its own key.
+            // senders: a profile renamed while saved removes the key of its former name at its
+            // next save, and that may be a key that another profile has just written.
             // Every sender key is therefore removed first, and the profiles whose key went missing
             // are written again at the end.
             List<SenderProfile> senders = new List<SenderProfile>();
@@ -203,8 +202,8 @@ namespace YourAssistant4Outlook.Senders_Db
         public bool GetSenderProfileByAddress(string emailAddress, out SenderProfile senderProfile)
         {
             senderProfile = null;
-            // The address index of SenderProfiles knows only the profiles added through it, not
-            // the loaded ones, so the profiles are searched.
+            // The address index of SenderProfiles does not follow later changes of the addresses,
+            // so the profiles are searched.
             foreach (SenderProfile sender in m_senders.Values)
             {
                 if ((sender.Valid == true) && sender.HasEmail(emailAddress))

@@ -21,6 +21,7 @@ namespace YourAssistant4Outlook.Senders_Db
                     rk2.Close();
                 }
             }
+            rk.Close();
         }
 
         public bool Load(ref RegistryKey parentKey)
