@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using OutlookStandIn.Outlook;
@@ -140,6 +141,7 @@ namespace YourAssistant4Outlook.Tests
         {
             List<string> job = new List<string>();
             List<string> plan = new List<string>();
+            List<string> folders = null;
 
             using (Harness harness = Harness.Start())
             {
@@ -182,6 +184,49 @@ namespace YourAssistant4Outlook.Tests
 
                     ArchivingJob archivingJob = harness.AddIn.Config.AddArchivingJob(1, 2);
                     archivingJob.Name = "Job";
+                    harness.AddIn.Config.AddArchivingJob(1, 2).Name = "Other";
+                    // editing it: not another job's name; a custom mapping needs a folder, which may
+                    // be one the filter hides
+                    using (Harness.AnswerDialog<ArchivingJobDlg>(jobDlg =>
+                    {
+                        Button save = Harness.Control<Button>(jobDlg, "btnSave");
+                        ToolStripStatusLabel status = (ToolStripStatusLabel)Harness.Control<StatusStrip>(jobDlg, "statusStrip1").Items[0];
+                        Harness.Control<TextBox>(jobDlg, "tbJobName").Text = "Other";
+                        job.Add(save.Enabled + " " + status.Text);
+                        Harness.Control<TextBox>(jobDlg, "tbJobName").Text = "Job";
+                        Harness.Control<RadioButton>(jobDlg, "rbCustomMapping").Checked = true;
+                        job.Add(save.Enabled + " " + status.Text);
+                        // twice: the picker shows each folder once, with what was checked before
+                        for (int i = 0; i < 2; i++)
+                        {
+                            using (Harness.AnswerDialog<SelectFolderDlg>(picker =>
+                            {
+                                Harness.Pump(() => !Harness.Control<ProgressBar>(picker, "pbGetFolders").Visible);
+                                Harness.Control<CheckBox>(picker, "cbShowAsList").Checked = true;
+                                Harness.Control<TextBox>(picker, "tbFilterPath").Text = "Alpha";
+                                Harness.Control<CheckBox>(picker, "cbShowAsList").Checked = false;
+                                TreeView tree = Harness.Control<TreeView>(picker, "tvFoldersTree");
+                                TreeNode beta = tree.Nodes.Find("Projects\\Beta", true)[0];
+                                beta.Checked = true;
+                                // as a click on the box does
+                                typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new TreeViewEventArgs(beta, TreeViewAction.ByMouse) });
+                                bool ok = Harness.Control<Button>(picker, "btnOK").Enabled;
+                                job.Add(ok.ToString());
+                                ConfigUi.Click(Harness.Control<Button>(picker, ok ? "btnOK" : "btnCancel"));
+                            }))
+                            {
+                                ConfigUi.Click(Harness.Control<Button>(jobDlg, "btnDefineMapping"));
+                            }
+                        }
+                        job.Add(save.Enabled + " " + status.Text);
+                        ConfigUi.Click(Harness.Control<Button>(jobDlg, save.Enabled ? "btnSave" : "btnCancel"));
+                    }))
+                    using (ArchivingJobDlg editDlg = new ArchivingJobDlg())
+                    {
+                        editDlg.Job = archivingJob;
+                        editDlg.ShowDialog();
+                    }
+                    folders = archivingJob.ArchiveFolders;
                     using (Harness.AnswerDialog<JobPlanDlg>(planDlg =>
                     {
                         Button save = Harness.Control<Button>(planDlg, "btnSave");
@@ -214,7 +259,13 @@ namespace YourAssistant4Outlook.Tests
                 "False " + ResourceString.Get("TEXT_57"),
                 "False " + ResourceString.Get("TEXT_62"),
                 "True " + ResourceString.Get("TEXT_63"),
-                "False " + ResourceString.Get("TEXT_57") }, job);
+                "False " + ResourceString.Get("TEXT_57"),
+                "False " + ResourceString.Get("TEXT_61"),
+                "False " + ResourceString.Get("TEXT_60"),
+                "True",
+                "True",
+                "True " + ResourceString.Get("TEXT_63") }, job);
+            Assert.Equal(new string[] { "Projects\\Beta" }, folders);
             Assert.Equal(new string[] {
                 "True " + ResourceString.Get("TEXT_63"),
                 "False " + ResourceString.Get("TEXT_85"),
@@ -281,10 +332,17 @@ namespace YourAssistant4Outlook.Tests
                 }
             }
             Assert.Equal(2, (int)ConfigUi.RegValue("ArchivingManager", "MaxHistoryReports"));
+            // a report without its log
+            using (RegistryKey noLog = Registry.CurrentUser.CreateSubKey("Software\\YourAssistant add-in\\Outlook\\Properties\\ArchivingManager\\Reports\\20240501070000"))
+            {
+                noLog.SetValue("JobName", "No log");
+                noLog.SetValue("StartTime", new DateTime(2024, 5, 1, 7, 0, 0).Ticks, RegistryValueKind.QWord);
+            }
 
             using (Harness harness = Harness.Start(keepRegistry: true))
             {
                 ArchivingManager manager = harness.AddIn.ArchivingManager;
+                Assert.Equal("No log", manager.Reports["20240501070000"].JobName);
                 for (int i = 0; i < 3; i++)
                 {
                     JobReport report = new JobReport();
@@ -360,8 +418,12 @@ namespace YourAssistant4Outlook.Tests
             Assert.Equal(2, storeMappings.Count);
             Assert.False(config.GetStoreMappings(2, out storeMappings));
 
-            // a changed rule replaces the old one
+            ArchivingJob job = config.AddArchivingJob(1, 2);
+            job.Name = "old name";
+            config.Save();
+            // a changed rule replaces the old one, a renamed job too
             manual.Add("Inbox\\Projects", "Old projects");
+            job.Name = "new name";
             config.Save();
 
             Configuration loaded = new Configuration();
@@ -372,6 +434,7 @@ namespace YourAssistant4Outlook.Tests
             Assert.Equal(DoNotArchive, found.GetArchivingFolder("Deleted Items"));
             Assert.Null(found.GetArchivingFolder("Inbox"));
             Assert.False(loaded.GetFolderMapping(2, 1, out found));
+            Assert.Equal("new name", loaded.ArchivingJobs.Single().Name);
 
             // a deleted mapping is gone after saving
             Assert.True(loaded.GetFolderMapping(1, 3, out found));

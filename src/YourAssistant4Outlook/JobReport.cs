@@ -253,7 +253,9 @@ namespace YourAssistant4Outlook
                     reportKey.DeleteSubKeyTree(registryId);
                 }
 
-                reportKey = reportKey.CreateSubKey(registryId);
+                jobKey = reportKey.CreateSubKey(registryId);
+                reportKey.Close();
+                reportKey = jobKey;
 
                 reportKey.SetValue("JobName", this.m_jobName, RegistryValueKind.String);
                 reportKey.SetValue("JobId", this.m_jobId, RegistryValueKind.DWord);
@@ -264,7 +266,9 @@ namespace YourAssistant4Outlook
                 // Result would change what stored reports mean.
                 reportKey.SetValue("Status", this.m_status, RegistryValueKind.DWord);
 
-                reportKey = reportKey.CreateSubKey("Log");
+                jobKey = reportKey.CreateSubKey("Log");
+                reportKey.Close();
+                reportKey = jobKey;
 
                 foreach (JobReportItem item in this)
                 {
@@ -345,11 +349,11 @@ namespace YourAssistant4Outlook
                     m_status = (Result)Convert.ToUInt32(keyValue.ToString());
                 }
 
-                subKey = subKey.OpenSubKey("Log"); ;
+                RegistryKey logKey = subKey.OpenSubKey("Log");
 
-                if (subKey != null)
+                if (logKey != null)
                 {
-                    string[] valueNames = subKey.GetValueNames();
+                    string[] valueNames = logKey.GetValueNames();
 
                     // Registry value names come back in no guaranteed order, so items are added
                     // unsorted; each keeps its stored index.
@@ -358,7 +362,7 @@ namespace YourAssistant4Outlook
                         string itemValue = null;
                         string itemType, itemText;
 
-                        if ((keyValue = subKey.GetValue(valueName)) != null)
+                        if ((keyValue = logKey.GetValue(valueName)) != null)
                         {
                             itemValue = keyValue.ToString();
 
@@ -370,6 +374,7 @@ namespace YourAssistant4Outlook
                             Add(new JobReportItem(Convert.ToInt32(valueName), (JobReportItem.JobReportItemType)(Convert.ToInt32(itemType)), itemText));
                         }
                     }
+                    logKey.Close();
                 }
 
                 subKey.Close();

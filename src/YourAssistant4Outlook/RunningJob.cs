@@ -363,9 +363,16 @@ namespace YourAssistant4Outlook
                     convTopic = meetingItem.ConversationTopic;
                     msgDate = meetingItem.ReceivedTime;
                 }
+                else if (item is Microsoft.Office.Interop.Outlook.PostItem)
+                {
+                    Microsoft.Office.Interop.Outlook.PostItem postItem = item as Microsoft.Office.Interop.Outlook.PostItem;
 
-                // convTopic is not reset between items, so a non-mail, non-meeting item reuses the
-                // previous item's topic and date.
+                    convTopic = postItem.ConversationTopic;
+                    msgDate = postItem.ReceivedTime;
+                }
+
+                // convTopic is not reset between items, so an item that is no mail, meeting or post
+                // reuses the previous item's topic and date.
                 if (convTopic != null)
                 {
                     if (conversationMap.TryGetValue(convTopic, out conDate))

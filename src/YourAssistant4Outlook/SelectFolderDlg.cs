@@ -278,9 +278,9 @@ namespace YourAssistant4Outlook
             {
                 m_selectedCheckboxes.Clear();
 
-                // Checked paths come only from the list view's current nodes, so folders hidden by
-                // the filter are not collected even if checked.
-                foreach (TreeNode node in tvFoldersList.Nodes)
+                // Checked paths come from all list nodes, so folders hidden by the filter are
+                // collected too.
+                foreach (TreeNode node in m_folderPaths)
                 {
                     if (node.Checked)
                     {
@@ -382,6 +382,13 @@ namespace YourAssistant4Outlook
 
         void workerGetFolders_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Without the store's folders there is nothing to choose from, as without a store.
+            if (e.Error != null)
+            {
+                m_selectedIndex = -1;
+                Close();
+                return;
+            }
             GenerateFolderViews();
             cbShowAsList.Enabled = true;
             if (cbShowAsList.Checked)
@@ -397,18 +404,21 @@ namespace YourAssistant4Outlook
                 tvFoldersTree.Visible = true;
             }
 
-            btnOK.Enabled = false;
+            UpdateOKButton();
             pbGetFolders.Visible = false;
 
 
         }
 
         /// <summary>
-        /// Only the tree is sorted; the list keeps the store's order. Calling this twice would add
-        /// every folder again.
+        /// Only the tree is sorted; the list keeps the store's order. The views of an earlier showing
+        /// are cleared first, so a second call does not add every folder again.
         /// </summary>
         private void GenerateFolderViews()
         {
+            tvFoldersTree.Nodes.Clear();
+            tvFoldersList.Nodes.Clear();
+            m_folderPaths.Clear();
             foreach (StoreFolderInfo folder in m_msgStore.Folders)
             {
                 AddStoreFolderNode(tvFoldersTree.Nodes, tvFoldersList.Nodes, folder);
@@ -584,7 +594,8 @@ namespace YourAssistant4Outlook
         }
 
         /// <summary>
-        /// In checkbox mode OK depends on checked nodes visible in the list, not on the selection.
+        /// In checkbox mode OK depends on checked nodes of the list, also those hidden by the filter,
+        /// not on the selection.
         /// </summary>
         private void UpdateOKButton()
         {
@@ -593,7 +604,7 @@ namespace YourAssistant4Outlook
             {
                 int selectedNodes = 0;
 
-                foreach (TreeNode node in tvFoldersList.Nodes)
+                foreach (TreeNode node in m_folderPaths)
                 {
                    selectedNodes += node.Checked? 1 : 0;
                 }
@@ -644,7 +655,8 @@ namespace YourAssistant4Outlook
             {
                 if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
                 {
-                    TreeNode[] nodes = tvFoldersList.Nodes.Find(e.Node.Name, true);
+                    // The twin is looked up among all list nodes, as the filter may hide it
+                    TreeNode[] nodes = m_folderPaths.FindAll(n => n.Name == e.Node.Name).ToArray();
                     if (nodes != null && nodes.Length == 1)
                     {
                         nodes[0].Checked = e.Node.Checked;

@@ -138,9 +138,11 @@ namespace YourAssistant4Outlook.Config {
 
 				if (Valid)
 				{
-					// The variable now refers to the new child key; the parent key is left open
-					// and only the child is closed at the end.
-					databaseMappingsKey = databaseMappingsKey.CreateSubKey(mappingsRegistryId);
+					// The variable now refers to the new child key; the parent key is closed here
+					// and the child at the end.
+					Microsoft.Win32.RegistryKey mappingKey = databaseMappingsKey.CreateSubKey(mappingsRegistryId);
+					databaseMappingsKey.Close();
+					databaseMappingsKey = mappingKey;
 
 					databaseMappingsKey.SetValue("SortStoreId", m_sortStoreId, Microsoft.Win32.RegistryValueKind.DWord);
 					databaseMappingsKey.SetValue("ArchivingStoreId", m_archivingStoreId, Microsoft.Win32.RegistryValueKind.DWord);

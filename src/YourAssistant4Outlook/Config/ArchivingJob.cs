@@ -17,6 +17,8 @@ namespace YourAssistant4Outlook.Config
         UInt32 m_archivingStoreId = 0;
         DbEntityStatus m_status;
         string m_name;
+        // Name of the subkey the job was loaded from or last saved to
+        string m_savedName;
         bool m_archiveAllFolders;
         List<string> m_archiveFolders;
 
@@ -115,7 +117,7 @@ namespace YourAssistant4Outlook.Config
             if (rk != null)
             {
                 // The subkey is keyed by the current name, so saving after a rename writes a new
-                // subkey and leaves the one under the old name in place.
+                // subkey and removes the one under the old name.
                 string sStringId = m_name;
                 RegistryKey rk2 = rk.OpenSubKey(sStringId);
                 if (rk2 != null)
@@ -125,10 +127,14 @@ namespace YourAssistant4Outlook.Config
                     // save do not remain when the list shrinks or all folders are selected.
                     rk.DeleteSubKeyTree(sStringId);
                 }
+                if (m_savedName != null && m_savedName != sStringId)
+                    rk.DeleteSubKeyTree(m_savedName, false);
                 if (Valid)
                 {
-                    // From here on, rk refers to the job subkey rather than the ArchivingJobs key.
-                    rk = rk.CreateSubKey(sStringId);
+                    // From here on, rk refers to the job subkey; the ArchivingJobs key is closed.
+                    rk2 = rk.CreateSubKey(sStringId);
+                    rk.Close();
+                    rk = rk2;
                     rk.SetValue("Id", m_jobId, RegistryValueKind.DWord);
                     rk.SetValue("SortStoreId", m_sortStoreId, RegistryValueKind.DWord);
                     rk.SetValue("ArchivingStoreId", m_archivingStoreId, RegistryValueKind.DWord);
@@ -147,6 +153,7 @@ namespace YourAssistant4Outlook.Config
                         }
                     }
                     m_status = DbEntityStatus.esSaved;
+                    m_savedName = sStringId;
                 }
                 rk.Close();
             }
@@ -160,6 +167,7 @@ namespace YourAssistant4Outlook.Config
             {
                 // The subkey name becomes the job name, which matches how Save keys jobs.
                 m_name = registryId;
+                m_savedName = registryId;
                 object value;
 
                 // GetJobId

@@ -234,8 +234,8 @@ namespace YourAssistant4Outlook.Config
                 // Check if not existing
                 if (ret)
                 {
-                    // A new job cannot reuse the name of an existing job. When editing, a name
-                    // match sets only a status message and does not block saving.
+                    // A new job cannot reuse the name of an existing job. When editing, only the
+                    // name of another job blocks saving.
                     if (Globals.ThisAddIn.Config.GetArchivingJob(tbJobName.Text, out job))
                     {
                         ret = false;
@@ -273,8 +273,14 @@ namespace YourAssistant4Outlook.Config
                 // Editing existing job
                 //
 
-                // Check the name and the combos
-                ret = tbJobName.TextLength > 0 && cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0;
+                // Check the name, the combos and, with a custom mapping, at least one checked folder
+                ret = tbJobName.TextLength > 0 && cbArchiveStore.SelectedIndex > 0 && cbSortStore.SelectedIndex > 0 && !(rbCustomMapping.Checked && m_selectFolderDlg.CheckedPaths.Count == 0);
+
+                // The name may be the job's own, not another job's
+                if (ret && Globals.ThisAddIn.Config.GetArchivingJob(tbJobName.Text, out job) && job != m_job)
+                {
+                    ret = false;
+                }
 
                 //
                 // See if there's a reason we can't save, and if so, overwrite the message about save with
@@ -296,7 +302,7 @@ namespace YourAssistant4Outlook.Config
                 {
                     status.Text = ResourceString.Get("TEXT_60");
                 }
-                else if (Globals.ThisAddIn.Config.GetArchivingJob(tbJobName.Text, out job))
+                else if (Globals.ThisAddIn.Config.GetArchivingJob(tbJobName.Text, out job) && job != m_job)
                 {
                     status.Text = ResourceString.Get("TEXT_61");
                 }

@@ -413,13 +413,15 @@ namespace YourAssistant4Outlook.Config
 
         private void btnCategories_Click(object sender, EventArgs e)
         {
-            SelectCategoryDlg dlg = new SelectCategoryDlg();
-            // The selector is pre-filled with the categories picked so far, which may be null.
-            dlg.CheckedCategories = m_excludedCategories;
-            dlg.ShowDialog();
-            // The pick is kept in the dialog until save, so it works for a new plan as well.
-            if (!dlg.Canceled)
-                m_excludedCategories = dlg.CheckedCategories;
+            using (SelectCategoryDlg dlg = new SelectCategoryDlg())
+            {
+                // The selector is pre-filled with the categories picked so far, which may be null.
+                dlg.CheckedCategories = m_excludedCategories;
+                dlg.ShowDialog();
+                // The pick is kept in the dialog until save, so it works for a new plan as well.
+                if (!dlg.Canceled)
+                    m_excludedCategories = dlg.CheckedCategories;
+            }
         }
     }
 }

@@ -502,8 +502,10 @@ namespace YourAssistant4Outlook.Config
                 if (Valid)
                 {
                     // registryKey now refers to the plan subkey, so the Close below closes that
-                    // handle.
-                    registryKey = registryKey.CreateSubKey(keyValue);
+                    // handle; the configuration key is closed here.
+                    registrySubKey = registryKey.CreateSubKey(keyValue);
+                    registryKey.Close();
+                    registryKey = registrySubKey;
 
                     registryKey.SetValue("PlanId", m_planId, Microsoft.Win32.RegistryValueKind.DWord);
                     registryKey.SetValue("JobId", m_jobId, Microsoft.Win32.RegistryValueKind.DWord);
