@@ -127,8 +127,15 @@ namespace YourAssistant4Outlook.Config
                     // save do not remain when the list shrinks or all folders are selected.
                     rk.DeleteSubKeyTree(sStringId);
                 }
-                if (m_savedName != null && m_savedName != sStringId)
-                    rk.DeleteSubKeyTree(m_savedName, false);
+                // The subkey under the former name goes only while it still holds this job.
+                rk2 = (m_savedName != null && m_savedName != sStringId) ? rk.OpenSubKey(m_savedName) : null;
+                if (rk2 != null)
+                {
+                    object savedId = rk2.GetValue("Id");
+                    rk2.Close();
+                    if (savedId != null && Convert.ToUInt32(savedId) == m_jobId)
+                        rk.DeleteSubKeyTree(m_savedName);
+                }
                 if (Valid)
                 {
                     // From here on, rk refers to the job subkey; the ArchivingJobs key is closed.
