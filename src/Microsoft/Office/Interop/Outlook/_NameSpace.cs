@@ -4,7 +4,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded Outlook interop type. The GUID ties it to the real NameSpace interface, so it must
+    /// Outlook's NameSpace interface. The GUID ties it to Outlook's own, so it must
     /// not change.
     /// </summary>
     [ComImport, Guid("00063002-0000-0000-C000-000000000046")]

@@ -4,7 +4,7 @@ namespace Microsoft.Office.Interop.Outlook
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// Embedded Store interface. Its GUID and DispIds must match Outlook's own.
+    /// Outlook's Store interface. Its GUID and DispIds must match Outlook's own.
     /// </summary>
     [ComImport, Guid("000630C7-0000-0000-C000-000000000046")]
     public interface _Store
