@@ -142,11 +142,11 @@ namespace YourAssistant4Outlook.Senders_Db
                     bRes = true;
                     for (int i = 0; i < m_emails.Count && bRes != false; i++)
                     {
-                        string for_1 = m_emails[i].Substring(m_emails[i].IndexOf('@') + 1);
+                        string domain1 = m_emails[i].Substring(m_emails[i].IndexOf('@') + 1);
                         for (int j = 1; j < m_emails.Count && bRes != false; j++)
                         {
-                            string for_2 = m_emails[j].Substring(m_emails[j].IndexOf('@') + 1);
-                            bRes = for_1 == for_2;
+                            string domain2 = m_emails[j].Substring(m_emails[j].IndexOf('@') + 1);
+                            bRes = domain1 == domain2;
                         }
                     }
                 }
