@@ -226,12 +226,12 @@ namespace YourAssistant4Outlook.Senders_Db
             storeInfo = null;
             for( int i=0; (i<this.Count) && (storeInfo == null); i++)
             {
-                Microsoft.Office.Interop.Outlook.Store mStore2 = ns.GetStoreFromID(this[i].MapiID);
+                Microsoft.Office.Interop.Outlook.Store listedStore = ns.GetStoreFromID(this[i].MapiID);
 
                 // The type checks also rule out null results before FilePath is read.
                 if ((mStore is Microsoft.Office.Interop.Outlook.Store) &&
-                    (mStore2 is Microsoft.Office.Interop.Outlook.Store) &&
-                    (mStore2.FilePath == mStore.FilePath))
+                    (listedStore is Microsoft.Office.Interop.Outlook.Store) &&
+                    (listedStore.FilePath == mStore.FilePath))
                 {
                     storeInfo = this[i];
                 }
