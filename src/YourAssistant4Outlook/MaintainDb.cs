@@ -261,11 +261,11 @@ namespace YourAssistant4Outlook
             }
             if (sender is SenderProfile)
             {
-                SenderProfile sender2 = sender as SenderProfile;
+                SenderProfile senderProfile = sender as SenderProfile;
 
-                tbSenderName.Text = sender2.Name;
-                tbSenderDomainName.Text = sender2.Domain;
-                DisplayEntityEmails(sender2.Emails, tvSenderEmails);
+                tbSenderName.Text = senderProfile.Name;
+                tbSenderDomainName.Text = senderProfile.Domain;
+                DisplayEntityEmails(senderProfile.Emails, tvSenderEmails);
 
                 tvSenderEmails.Tag =
                 tbSenderDomainName.Tag =
@@ -282,7 +282,7 @@ namespace YourAssistant4Outlook
                 cbbSenderMsgStores.Items.Clear();
                 cbbSenderMsgStoreType.SelectedIndex = -1;
 
-                storesMgr = sender2.MsgStores;
+                storesMgr = senderProfile.MsgStores;
                 cbbStoreType = cbbSenderMsgStoreType;
             }
 
@@ -589,9 +589,9 @@ namespace YourAssistant4Outlook
 
                 if (cbbStoreType.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = cbbStoreType.Tag as SenderProfile;
+                    SenderProfile senderProfile = cbbStoreType.Tag as SenderProfile;
 
-                    stores = sender2.MsgStores;
+                    stores = senderProfile.MsgStores;
                     cbbMsgStores = cbbSenderMsgStores;
                     tvSenderFolders.Nodes.Clear();
                 }
@@ -651,9 +651,9 @@ namespace YourAssistant4Outlook
                 storeId = m_storeIds[cbb.SelectedIndex];
                 if (cbb.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = cbb.Tag as SenderProfile;
+                    SenderProfile senderProfile = cbb.Tag as SenderProfile;
 
-                    sender2.GetSortMessageStore(storeId, out store);
+                    senderProfile.GetSortMessageStore(storeId, out store);
                     tvFolders = tvSenderFolders;
                 }
                 if (cbb.Tag is DomainProfile)
@@ -711,12 +711,12 @@ namespace YourAssistant4Outlook
                 }
                 if (mnFolder.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = mnFolder.Tag as SenderProfile;
+                    SenderProfile senderProfile = mnFolder.Tag as SenderProfile;
 
                     storeId = m_storeIds[cbbSenderMsgStores.SelectedIndex];
-                    sender2.GetSortMessageStore(storeId, out store);
+                    senderProfile.GetSortMessageStore(storeId, out store);
                     tvFolders = tvSenderFolders;
-                    sender2.SetModified();                              // data modified
+                    senderProfile.SetModified();                              // data modified
                 }
                 if (tvFolders.SelectedNode != null && tvFolders != null)
                 {
