@@ -106,27 +106,27 @@ namespace YourAssistant4Outlook
                 node.Tag = msgStore as MessageStoreInfo;
                 tvProfiles.Nodes.Add(node);
             }
-            TreeNode node2;
+            TreeNode profileNode;
             foreach (DomainProfile prof in Globals.ThisAddIn.Db.Domains)
             {
-                node2 = new TreeNode();
-                node2.Text = prof.Name;
-                node2.Name = prof.Name;
-                node2.ImageIndex = 2;
-                node2.SelectedImageIndex = 2;
-                node2.Tag = prof as DomainProfile;
-                tvProfiles.Nodes.Add(node2);
+                profileNode = new TreeNode();
+                profileNode.Text = prof.Name;
+                profileNode.Name = prof.Name;
+                profileNode.ImageIndex = 2;
+                profileNode.SelectedImageIndex = 2;
+                profileNode.Tag = prof as DomainProfile;
+                tvProfiles.Nodes.Add(profileNode);
             }
             TreeNode parentNode;
             bool bFound;
             foreach (KeyValuePair<string, SenderProfile> kv in Globals.ThisAddIn.Db.Senders)
             {
-                node2 = new TreeNode();
-                node2.Text = kv.Key;
-                node2.Name = kv.Key;
-                node2.ImageIndex = 3;
-                node2.SelectedImageIndex = 3;
-                node2.Tag = kv.Value as SenderProfile;
+                profileNode = new TreeNode();
+                profileNode.Text = kv.Key;
+                profileNode.Name = kv.Key;
+                profileNode.ImageIndex = 3;
+                profileNode.SelectedImageIndex = 3;
+                profileNode.Tag = kv.Value as SenderProfile;
                 // Senders are loaded after the stores and domains because they are nested under
                 // the top-level domain node whose Name matches. If no such domain node exists, the
                 // sender falls back to the top level.
@@ -140,18 +140,18 @@ namespace YourAssistant4Outlook
                         // the loop ended on a match.
                         if (bFound = (auxNode.Name == kv.Value.Domain))
                         {
-                            auxNode.Nodes.Add(node2);
+                            auxNode.Nodes.Add(profileNode);
                             break;
                         }
                     }
                     if (!bFound)
                     {
-                        tvProfiles.Nodes.Add(node2);
+                        tvProfiles.Nodes.Add(profileNode);
                     }
                 }
                 else
                 {
-                    tvProfiles.Nodes.Add(node2);
+                    tvProfiles.Nodes.Add(profileNode);
                 }
             }
         }
