@@ -1767,14 +1767,14 @@ namespace YourAssistant4Outlook
                         }
                         else if(res == DialogResult.No)
                         {
-                            foreach(string name2 in senders)
+                            foreach(string senderName in senders)
                             {
                                 SenderProfile senderProfile = null;
 
-                                if(Globals.ThisAddIn.Db.GetSenderProfileByName(name2, out senderProfile))
+                                if(Globals.ThisAddIn.Db.GetSenderProfileByName(senderName, out senderProfile))
                                 {
                                     senderProfile.ResetDomain();
-                                    TreeNode node = FindTreeNode(name2, DbEntityType.etSender);
+                                    TreeNode node = FindTreeNode(senderName, DbEntityType.etSender);
                                     if (node != null)
                                     {
                                         node.Remove();
