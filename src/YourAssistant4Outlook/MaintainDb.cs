@@ -1950,7 +1950,7 @@ namespace YourAssistant4Outlook
 
             SenderProfile senderProfile = null;
             DomainProfile domain = null;
-            MessageStoreInfo msgStore2 = null;
+            MessageStoreInfo dbStore = null;
 
             if (tvProfiles.SelectedNode != null &&
                 tvProfiles.SelectedNode.Tag is MessageStoreInfo)
@@ -1981,7 +1981,7 @@ namespace YourAssistant4Outlook
                     {
                        Globals.ThisAddIn.Db.GetDomainByName(name, out domain);
                     }
-                    if(Globals.ThisAddIn.Db.GetMessageStore(msgStore.Id, out msgStore2))
+                    if(Globals.ThisAddIn.Db.GetMessageStore(msgStore.Id, out dbStore))
                     {
                         msgStore.SetDeleted();
                     }
