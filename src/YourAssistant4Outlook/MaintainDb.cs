@@ -103,7 +103,7 @@ namespace YourAssistant4Outlook
                     node.ImageIndex = 1;
                     node.SelectedImageIndex = 1;
                 }
-                node.Tag = msgStore as MessageStoreInfo;
+                node.Tag = msgStore;
                 tvProfiles.Nodes.Add(node);
             }
             TreeNode profileNode;
@@ -114,7 +114,7 @@ namespace YourAssistant4Outlook
                 profileNode.Name = prof.Name;
                 profileNode.ImageIndex = 2;
                 profileNode.SelectedImageIndex = 2;
-                profileNode.Tag = prof as DomainProfile;
+                profileNode.Tag = prof;
                 tvProfiles.Nodes.Add(profileNode);
             }
             TreeNode parentNode;
@@ -126,7 +126,7 @@ namespace YourAssistant4Outlook
                 profileNode.Name = kv.Key;
                 profileNode.ImageIndex = 3;
                 profileNode.SelectedImageIndex = 3;
-                profileNode.Tag = kv.Value as SenderProfile;
+                profileNode.Tag = kv.Value;
                 // Senders are loaded after the stores and domains because they are nested under
                 // the top-level domain node whose Name matches. If no such domain node exists, the
                 // sender falls back to the top level.
@@ -1936,7 +1936,7 @@ namespace YourAssistant4Outlook
                     node.ImageIndex = 1;
                     node.SelectedImageIndex = 1;
                 }
-                node.Tag = msgStore as MessageStoreInfo;
+                node.Tag = msgStore;
                 tvProfiles.Nodes.Add(node);
             }
         }
