@@ -137,8 +137,7 @@ namespace YourAssistant4Outlook
 
         public void btnNextClick()
         {
-            EventArgs e = new EventArgs();
-            btnNext_Click(btnNext, e);
+            btnNext_Click(btnNext, new EventArgs());
         }
 
         private void btnNext_Click(object sender, EventArgs e)
