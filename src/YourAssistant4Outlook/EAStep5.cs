@@ -135,8 +135,8 @@ namespace YourAssistant4Outlook
         {
             Senders_Db.SenderProfiles senders = Globals.ThisAddIn.Db.Senders;
             // Senders are marked deleted, not removed from the collection, so the enumeration
-            // keeps working while entries change. SetDeleted presumably clears Valid, which later
-            // steps depend on.
+            // keeps working while entries change. SetDeleted clears Valid, which later steps
+            // depend on.
             IEnumerator<KeyValuePair<string, Senders_Db.SenderProfile>> iterSenders = senders.GetEnumerator();
 
             while (iterSenders.MoveNext())
@@ -261,10 +261,10 @@ namespace YourAssistant4Outlook
                     {
                         if (sender.MsgStores[i].Folders.Count > 1)
                         {
-                            // Folders are sorted by e-mail count, with the false argument taken as
-                            // descending. Priority then counts from 1 upward in that order, so the
-                            // most used folder gets 1. A store with a single folder skips the sort
-                            // and gets priority 1.
+                            // Folders are sorted by ascending e-mail count (false: not
+                            // descending). Priority then counts from 1 upward in that order, so the
+                            // most used folder gets the highest priority. A store with a single
+                            // folder skips the sort and gets priority 1.
                             sender.MsgStores[i].Folders.Sort(Senders_Db.SortFolder.SortFolderSortBy.sortByEmailsCount, false);
                         }
                         for (int j = 1; j <= sender.MsgStores[i].Folders.Count; j++)
