@@ -103,30 +103,30 @@ namespace YourAssistant4Outlook
                     node.ImageIndex = 1;
                     node.SelectedImageIndex = 1;
                 }
-                node.Tag = msgStore as MessageStoreInfo;
+                node.Tag = msgStore;
                 tvProfiles.Nodes.Add(node);
             }
-            TreeNode node2;
+            TreeNode profileNode;
             foreach (DomainProfile prof in Globals.ThisAddIn.Db.Domains)
             {
-                node2 = new TreeNode();
-                node2.Text = prof.Name;
-                node2.Name = prof.Name;
-                node2.ImageIndex = 2;
-                node2.SelectedImageIndex = 2;
-                node2.Tag = prof as DomainProfile;
-                tvProfiles.Nodes.Add(node2);
+                profileNode = new TreeNode();
+                profileNode.Text = prof.Name;
+                profileNode.Name = prof.Name;
+                profileNode.ImageIndex = 2;
+                profileNode.SelectedImageIndex = 2;
+                profileNode.Tag = prof;
+                tvProfiles.Nodes.Add(profileNode);
             }
             TreeNode parentNode;
             bool bFound;
             foreach (KeyValuePair<string, SenderProfile> kv in Globals.ThisAddIn.Db.Senders)
             {
-                node2 = new TreeNode();
-                node2.Text = kv.Key;
-                node2.Name = kv.Key;
-                node2.ImageIndex = 3;
-                node2.SelectedImageIndex = 3;
-                node2.Tag = kv.Value as SenderProfile;
+                profileNode = new TreeNode();
+                profileNode.Text = kv.Key;
+                profileNode.Name = kv.Key;
+                profileNode.ImageIndex = 3;
+                profileNode.SelectedImageIndex = 3;
+                profileNode.Tag = kv.Value;
                 // Senders are loaded after the stores and domains because they are nested under
                 // the top-level domain node whose Name matches. If no such domain node exists, the
                 // sender falls back to the top level.
@@ -140,18 +140,18 @@ namespace YourAssistant4Outlook
                         // the loop ended on a match.
                         if (bFound = (auxNode.Name == kv.Value.Domain))
                         {
-                            auxNode.Nodes.Add(node2);
+                            auxNode.Nodes.Add(profileNode);
                             break;
                         }
                     }
                     if (!bFound)
                     {
-                        tvProfiles.Nodes.Add(node2);
+                        tvProfiles.Nodes.Add(profileNode);
                     }
                 }
                 else
                 {
-                    tvProfiles.Nodes.Add(node2);
+                    tvProfiles.Nodes.Add(profileNode);
                 }
             }
         }
@@ -261,11 +261,11 @@ namespace YourAssistant4Outlook
             }
             if (sender is SenderProfile)
             {
-                SenderProfile sender2 = sender as SenderProfile;
+                SenderProfile senderProfile = sender as SenderProfile;
 
-                tbSenderName.Text = sender2.Name;
-                tbSenderDomainName.Text = sender2.Domain;
-                DisplayEntityEmails(sender2.Emails, tvSenderEmails);
+                tbSenderName.Text = senderProfile.Name;
+                tbSenderDomainName.Text = senderProfile.Domain;
+                DisplayEntityEmails(senderProfile.Emails, tvSenderEmails);
 
                 tvSenderEmails.Tag =
                 tbSenderDomainName.Tag =
@@ -282,7 +282,7 @@ namespace YourAssistant4Outlook
                 cbbSenderMsgStores.Items.Clear();
                 cbbSenderMsgStoreType.SelectedIndex = -1;
 
-                storesMgr = sender2.MsgStores;
+                storesMgr = senderProfile.MsgStores;
                 cbbStoreType = cbbSenderMsgStoreType;
             }
 
@@ -589,9 +589,9 @@ namespace YourAssistant4Outlook
 
                 if (cbbStoreType.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = cbbStoreType.Tag as SenderProfile;
+                    SenderProfile senderProfile = cbbStoreType.Tag as SenderProfile;
 
-                    stores = sender2.MsgStores;
+                    stores = senderProfile.MsgStores;
                     cbbMsgStores = cbbSenderMsgStores;
                     tvSenderFolders.Nodes.Clear();
                 }
@@ -651,9 +651,9 @@ namespace YourAssistant4Outlook
                 storeId = m_storeIds[cbb.SelectedIndex];
                 if (cbb.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = cbb.Tag as SenderProfile;
+                    SenderProfile senderProfile = cbb.Tag as SenderProfile;
 
-                    sender2.GetSortMessageStore(storeId, out store);
+                    senderProfile.GetSortMessageStore(storeId, out store);
                     tvFolders = tvSenderFolders;
                 }
                 if (cbb.Tag is DomainProfile)
@@ -711,12 +711,12 @@ namespace YourAssistant4Outlook
                 }
                 if (mnFolder.Tag is SenderProfile)
                 {
-                    SenderProfile sender2 = mnFolder.Tag as SenderProfile;
+                    SenderProfile senderProfile = mnFolder.Tag as SenderProfile;
 
                     storeId = m_storeIds[cbbSenderMsgStores.SelectedIndex];
-                    sender2.GetSortMessageStore(storeId, out store);
+                    senderProfile.GetSortMessageStore(storeId, out store);
                     tvFolders = tvSenderFolders;
-                    sender2.SetModified();                              // data modified
+                    senderProfile.SetModified();                              // data modified
                 }
                 if (tvFolders.SelectedNode != null && tvFolders != null)
                 {
@@ -1767,14 +1767,14 @@ namespace YourAssistant4Outlook
                         }
                         else if(res == DialogResult.No)
                         {
-                            foreach(string name2 in senders)
+                            foreach(string senderName in senders)
                             {
                                 SenderProfile senderProfile = null;
 
-                                if(Globals.ThisAddIn.Db.GetSenderProfileByName(name2, out senderProfile))
+                                if(Globals.ThisAddIn.Db.GetSenderProfileByName(senderName, out senderProfile))
                                 {
                                     senderProfile.ResetDomain();
-                                    TreeNode node = FindTreeNode(name2, DbEntityType.etSender);
+                                    TreeNode node = FindTreeNode(senderName, DbEntityType.etSender);
                                     if (node != null)
                                     {
                                         node.Remove();
@@ -1936,7 +1936,7 @@ namespace YourAssistant4Outlook
                     node.ImageIndex = 1;
                     node.SelectedImageIndex = 1;
                 }
-                node.Tag = msgStore as MessageStoreInfo;
+                node.Tag = msgStore;
                 tvProfiles.Nodes.Add(node);
             }
         }
@@ -1950,7 +1950,7 @@ namespace YourAssistant4Outlook
 
             SenderProfile senderProfile = null;
             DomainProfile domain = null;
-            MessageStoreInfo msgStore2 = null;
+            MessageStoreInfo dbStore = null;
 
             if (tvProfiles.SelectedNode != null &&
                 tvProfiles.SelectedNode.Tag is MessageStoreInfo)
@@ -1981,7 +1981,7 @@ namespace YourAssistant4Outlook
                     {
                        Globals.ThisAddIn.Db.GetDomainByName(name, out domain);
                     }
-                    if(Globals.ThisAddIn.Db.GetMessageStore(msgStore.Id, out msgStore2))
+                    if(Globals.ThisAddIn.Db.GetMessageStore(msgStore.Id, out dbStore))
                     {
                         msgStore.SetDeleted();
                     }
