@@ -99,7 +99,7 @@ namespace YourAssistant4Outlook.Config
             {
                 cbPeriodic.Checked = true;
                 udValue.Value = 14;
-                cbUnit.SelectedIndex = 1;
+                cbUnit.SelectedIndex = (int)RepeatableUnit.unitDays;
             }
             else
             {
@@ -134,13 +134,13 @@ namespace YourAssistant4Outlook.Config
                 cbArchiveMessagesOlderThan.Checked = m_plan.MessagesOlderPeriod != null && m_plan.MessagesOlderPeriod.Hours != 0;
                 if (cbArchiveMessagesOlderThan.Checked)
                 {
-                    udArchiveMessagesOlderThan.Value = (decimal)m_plan.MessagesOlderPeriod.Value;
+                    udArchiveMessagesOlderThan.Value = m_plan.MessagesOlderPeriod.Value;
                     cbArchiveMessagesOlderThanUnit.SelectedIndex = (int)m_plan.MessagesOlderPeriod.Unit;
                 }
                 cbArchiveConversationOlderThan.Checked = m_plan.ConversationsOlderPeriod != null && m_plan.ConversationsOlderPeriod.Hours != 0;
                 if (cbArchiveConversationOlderThan.Checked)
                 {
-                    udArchiveConversationOlderThan.Value = (decimal)m_plan.ConversationsOlderPeriod.Value;
+                    udArchiveConversationOlderThan.Value = m_plan.ConversationsOlderPeriod.Value;
                     cbArchiveConversationOlderThanUnit.SelectedIndex = (int)m_plan.ConversationsOlderPeriod.Unit;
                 }
                 cbArchiveUnread.Checked = m_plan.ArchiveUnread;
