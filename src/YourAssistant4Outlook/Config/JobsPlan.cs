@@ -151,9 +151,9 @@ namespace YourAssistant4Outlook.Config
         {
             if (value.IndexOf(' ') > 0)
             {
-                string unitText = "";
+                string valueText = "";
 
-                unitText = value.Substring(0, value.IndexOf(' '));
+                valueText = value.Substring(0, value.IndexOf(' '));
 
                 string units = value.Substring(value.IndexOf(' ') + 1);
 
@@ -168,7 +168,7 @@ namespace YourAssistant4Outlook.Config
 
                 // The unit is checked before the number is converted, so an unknown unit never
                 // reaches Convert.ToUInt32; a non-numeric count still throws.
-                m_value = Convert.ToUInt32(unitText);
+                m_value = Convert.ToUInt32(valueText);
             }
             else
             {
@@ -185,9 +185,9 @@ namespace YourAssistant4Outlook.Config
         {
             if (value.IndexOf(' ') > 0)
             {
-                string unitText = "";
+                string valueText = "";
 
-                unitText = value.Substring(0, value.IndexOf(' '));
+                valueText = value.Substring(0, value.IndexOf(' '));
 
                 string units = value.Substring(value.IndexOf(' ') + 1);
 
@@ -203,7 +203,7 @@ namespace YourAssistant4Outlook.Config
                     return;
                 }
 
-                m_value = Convert.ToUInt32(unitText);
+                m_value = Convert.ToUInt32(valueText);
             }
             else
             {
