@@ -127,11 +127,11 @@ namespace YourAssistant4Outlook
                 
                 foreach (string subKeyName in subKeyNames)
                 {
-                    JobReport job = new JobReport();
+                    JobReport report = new JobReport();
 
-                    if (job.Load(ref reportKey, subKeyName))
+                    if (report.Load(ref reportKey, subKeyName))
                     {
-                        m_historyReports.Add(subKeyName, job);
+                        m_historyReports.Add(subKeyName, report);
                     }
                 }
 
