@@ -225,8 +225,8 @@ namespace YourAssistant4Outlook.Config {
 		}
 
 		public void Save() {
-			foreach (ArchivingFoldersMapping domain in this) {
-				domain.Save();
+			foreach (ArchivingFoldersMapping mapping in this) {
+				mapping.Save();
 			}
 		}
 
@@ -241,9 +241,9 @@ namespace YourAssistant4Outlook.Config {
 			if (databaseMappingsKey != null) {
 				string[] subkeys = databaseMappingsKey.GetSubKeyNames();
 				foreach (string subkey in subkeys) {
-					ArchivingFoldersMapping domain = new ArchivingFoldersMapping();
-					if (domain.Load(ref databaseMappingsKey, subkey)) {
-						this.Add(domain);
+					ArchivingFoldersMapping mapping = new ArchivingFoldersMapping();
+					if (mapping.Load(ref databaseMappingsKey, subkey)) {
+						this.Add(mapping);
 					}
 				}
 				databaseMappingsKey.Close();
