@@ -523,8 +523,6 @@ namespace YourAssistant4Outlook
                     {
                         if (mailItem.IsMarkedAsTask)
                         {
-                            DateTime tmp = mailItem.TaskCompletedDate;
-
                             // Only tasks whose completed date is still in the future are
                             // considered. They are kept back when task archiving is off, or when
                             // only overdue tasks are archived and this one is not yet due.
