@@ -434,7 +434,7 @@ namespace YourAssistant4Outlook
         private void AddStoreFolderNode(TreeNodeCollection parentTree, TreeNodeCollection parentList, StoreFolderInfo folder)
         {
             TreeNode node = new TreeNode();
-            TreeNode node2 = new TreeNode(); 
+            TreeNode listNode = new TreeNode(); 
 
 
             node.Text = folder.Name;
@@ -482,18 +482,18 @@ namespace YourAssistant4Outlook
                 if (m_selectedCheckboxes.IndexOf(folder.Path) >= 0)
                 {
                     node.Checked = true;
-                    node2.Checked = true;
+                    listNode.Checked = true;
                 }
             }
 
             parentTree.Add(node);
 
-            node2.Text = folder.Path;
-            node2.Name = folder.Path;
-            node2.ImageIndex = node.ImageIndex;
-            node2.SelectedImageIndex = node.SelectedImageIndex;
-            parentList.Add(node2);
-            m_folderPaths.Add(node2);
+            listNode.Text = folder.Path;
+            listNode.Name = folder.Path;
+            listNode.ImageIndex = node.ImageIndex;
+            listNode.SelectedImageIndex = node.SelectedImageIndex;
+            parentList.Add(listNode);
+            m_folderPaths.Add(listNode);
 
             if (folder.Folders != null)
             {
