@@ -210,7 +210,7 @@ namespace YourAssistant4Outlook.Config
             // save" text only when all checks pass.
             bool ret = false;
 
-            ArchivingFoldersMapping m = null;
+            ArchivingFoldersMapping mapping = null;
             ArchivingJob job = null;
 
             if (m_job == null)
@@ -318,7 +318,7 @@ namespace YourAssistant4Outlook.Config
 
                 // Saving requires a folder mapping between the chosen sort store and archive
                 // store, whether the job is new or being edited.
-                if (!Globals.ThisAddIn.Config.GetFolderMapping(sortStoreInfo.Id, archiveStoreInfo.Id, out m))
+                if (!Globals.ThisAddIn.Config.GetFolderMapping(sortStoreInfo.Id, archiveStoreInfo.Id, out mapping))
                 {
                     ret = false;
                     status.Text = ResourceString.Get("TEXT_62");
