@@ -476,7 +476,7 @@ namespace YourAssistant4Outlook
                         {
                             if (Db.GetSenderProfileByName(senderName, out senderProfile) == true)
                             {
-                                SortMessageStore storeMatch2 = new SortMessageStore(storeMatch.Id);
+                                SortMessageStore offeredStore = new SortMessageStore(storeMatch.Id);
 
                                 // get sort folders for sender storeId
                                 if (senderProfile.GetSortMessageStore(storeMatch.Id, out msgStore) == true)
@@ -495,7 +495,7 @@ namespace YourAssistant4Outlook
                                             // which callers split back at position 4.
                                             path.Path = storeMatch.Id.ToString("0000") + folderFound.Path;
 
-                                            storeMatch2.Folders.Add(path);
+                                            offeredStore.Folders.Add(path);
                                         }
                                     }
                                 }
@@ -519,7 +519,7 @@ namespace YourAssistant4Outlook
                                                         path.Priority = folderFound.Priority;
                                                         path.Path = msgStoreBase.Id.ToString("0000") + folderFound.Path;
 
-                                                        storeMatch2.Folders.Add(path);
+                                                        offeredStore.Folders.Add(path);
                                                     }
                                                 }
                                             }
@@ -527,7 +527,7 @@ namespace YourAssistant4Outlook
                                     }
                                 }
 
-                                if (storeMatch2.Folders.Count > 0) msgStores.Add(storeMatch2);
+                                if (offeredStore.Folders.Count > 0) msgStores.Add(offeredStore);
                                 senderProfileExists = true; 
                             }
                             else
@@ -547,7 +547,7 @@ namespace YourAssistant4Outlook
                                             // get sort folders for sender storeId
                                             if (domain.GetSortMessageStore(storeMatch.Id, out msgStore) == true)
                                             {
-                                                SortMessageStore storeMatch2 = new SortMessageStore(storeMatch.Id);
+                                                SortMessageStore offeredStore = new SortMessageStore(storeMatch.Id);
 
                                                 // add folders to list, exclude folders with same path as selected item
                                                 foreach (SortFolder folderFound in msgStore.Folders)
@@ -558,11 +558,11 @@ namespace YourAssistant4Outlook
                                                         path.Priority = folderFound.Priority;
                                                         path.Path = storeMatch.Id.ToString("0000") + folderFound.Path;
 
-                                                        storeMatch2.Folders.Add(path);
+                                                        offeredStore.Folders.Add(path);
                                                     }
                                                 }
                                                 
-                                                if (storeMatch2.Folders.Count > 0) msgStores.Add(storeMatch2);
+                                                if (offeredStore.Folders.Count > 0) msgStores.Add(offeredStore);
                                             }
                                         }
                                     }
@@ -726,21 +726,21 @@ namespace YourAssistant4Outlook
 
                 if (bAutoSort == true)
                 {
-                    uint selectedCount2 = 0;
-                    string currentPath2 = null;
+                    uint selectedCount = 0;
+                    string itemFolderPath = null;
 
                     // The item's own folder path is passed so its current folder is excluded from
                     // the suggestions.
                     if (olItem is MailItem && (olItem as MailItem).Parent is MAPIFolder)
                     {
-                        currentPath2 = ((olItem as MailItem).Parent as MAPIFolder).FolderPath;
+                        itemFolderPath = ((olItem as MailItem).Parent as MAPIFolder).FolderPath;
                     }
                     if (olItem is MeetingItem && (olItem as MeetingItem).Parent is MAPIFolder)
                     {
-                        currentPath2 = ((olItem as MeetingItem).Parent as MAPIFolder).FolderPath;
+                        itemFolderPath = ((olItem as MeetingItem).Parent as MAPIFolder).FolderPath;
                     }
 
-                    GetSortFoldersForSelection(olItem, currentPath2, out currentStoreId, out sortFoldersPaths, out senderProfileExists, out selectedCount2, out senderProfile);
+                    GetSortFoldersForSelection(olItem, itemFolderPath, out currentStoreId, out sortFoldersPaths, out senderProfileExists, out selectedCount, out senderProfile);
                     bAutoSort = sortFoldersPaths.Count > 0;
                 }
 
@@ -1026,7 +1026,7 @@ namespace YourAssistant4Outlook
             MessageStoreInfo storeMatch = null;
             SortFolder storeFolder = null;
             bool bExistingSender = false;
-            bool bMaxStoresExceeded = false;
+            bool bStoreInDb = false;
         
             if (env.m_config.m_lookupByName == true)
             {
@@ -1054,7 +1054,7 @@ namespace YourAssistant4Outlook
 
             // The returned flag is true when the store is already in the database; only then is it
             // not added again.
-            bMaxStoresExceeded = Db.GetMessageStore(store.Id, out storeMatch);
+            bStoreInDb = Db.GetMessageStore(store.Id, out storeMatch);
 
             if (bExistingSender == false)
             {
@@ -1076,7 +1076,7 @@ namespace YourAssistant4Outlook
                         env.m_stats.m_newDomainsAddedOK++;
                     }
 
-                    if ( bSuccess == true && bMaxStoresExceeded == false)
+                    if ( bSuccess == true && bStoreInDb == false)
                     {
                         store.SetNew(store.Type != OlExchangeStoreType.olNotExchange, store.Type == OlExchangeStoreType.olNotExchange);
                         bSuccess = Db.AddMessgeStore(store);
@@ -1123,7 +1123,7 @@ namespace YourAssistant4Outlook
                 if (senderProfile.Status == DbEntityStatus.esSaved)
                     bModified = true;
 
-                if (bMaxStoresExceeded == false)
+                if (bStoreInDb == false)
                 {
                     store.SetNew(store.Type != OlExchangeStoreType.olNotExchange, store.Type == OlExchangeStoreType.olNotExchange);
                     bSuccess = Db.AddMessgeStore(store);
@@ -1636,18 +1636,18 @@ namespace YourAssistant4Outlook
                                             // the count, stays put.
                                             if (msgFolder.Priority < msgStore.Folders.Count)
                                             {
-                                                int prio2 = msgFolder.Priority + 1;
+                                                int nextPriority = msgFolder.Priority + 1;
 
                                                 for (int i = 0; i < msgStore.Folders.Count; i++)
                                                 {
-                                                    if (msgStore.Folders[i].Priority == prio2)
+                                                    if (msgStore.Folders[i].Priority == nextPriority)
                                                     {
                                                         msgStore.Folders[i].Priority = msgFolder.Priority;
                                                         break;
                                                     }
                                                 }
 
-                                                msgFolder.Priority = prio2;
+                                                msgFolder.Priority = nextPriority;
                                                 senderProfile.SetModified();
                                             }
                                         }
