@@ -35,11 +35,11 @@ namespace YourAssistant4Outlook
         /// </summary>
         private void MailReadRibbonEx_Load(object sender, RibbonUIEventArgs e)
         {
-            UInt32 selectedFolder = 0;
+            UInt32 selectedCount = 0;
             bool senderPresentInDb = false;
             List<string> sortFolders = new List<string>();
             UInt32 accountId = 0;
-            String accountAddress = null;
+            String folderPath = null;
 
             // These are cleared first so the click handlers never act on the previous item's
             // profile or inspector.
@@ -70,22 +70,22 @@ namespace YourAssistant4Outlook
                     if (m_inspector.CurrentItem is outlook.MailItem &&
                         (m_inspector.CurrentItem as outlook.MailItem).Parent is outlook.MAPIFolder)
                     {
-                        accountAddress = ((m_inspector.CurrentItem as outlook.MailItem).Parent as outlook.MAPIFolder).FolderPath;
+                        folderPath = ((m_inspector.CurrentItem as outlook.MailItem).Parent as outlook.MAPIFolder).FolderPath;
                     }
 
                     if (m_inspector.CurrentItem is outlook.MeetingItem &&
                         (m_inspector.CurrentItem as outlook.MeetingItem).Parent is outlook.MAPIFolder)
                     {
-                        accountAddress = ((m_inspector.CurrentItem as outlook.MeetingItem).Parent as outlook.MAPIFolder).FolderPath;
+                        folderPath = ((m_inspector.CurrentItem as outlook.MeetingItem).Parent as outlook.MAPIFolder).FolderPath;
                     }
 
                     Globals.ThisAddIn.GetSortFoldersForSelection(
                          m_inspector.CurrentItem,
-                         accountAddress,
+                         folderPath,
                          out accountId,
                          out sortFolders,
                          out senderPresentInDb,
-                         out selectedFolder,
+                         out selectedCount,
                          out m_senderProfile);
 
                     if (sortFolders.Count > 0)
@@ -96,7 +96,7 @@ namespace YourAssistant4Outlook
 
                         // Each entry starts with a four-digit account id, as produced by
                         // accountId.ToString("0000"); account 7 gives "0007". Entries for the
-                        // current account lose the prefix and keep no Tag, so a click sends folder
+                        // current account lose the prefix and keep no Tag, so a click sends store
                         // id 0. An entry shorter than four characters throws here.
                         if (sortFolders[0].Substring(0, 4) == strId)
                         {
@@ -187,7 +187,7 @@ namespace YourAssistant4Outlook
         {
             RibbonButton select = null;
             outlook.Inspector inspector = null;
-            uint iFolderId = 0;
+            uint storeId = 0;
 
             if (sender is RibbonButton &&
                 this.Context is outlook.Inspector)
@@ -196,9 +196,9 @@ namespace YourAssistant4Outlook
                 inspector = this.Context as outlook.Inspector;
                 String selectLabel = select.Label;
 
-                // A button without a Tag belongs to the current account and passes folder id 0.
+                // A button without a Tag belongs to the current account and passes store id 0.
                 if (select.Tag != null)
-                    iFolderId = Convert.ToUInt32(select.Tag);
+                    storeId = Convert.ToUInt32(select.Tag);
 
                 // The item is marked as read before it is moved.
                 if (inspector.CurrentItem is outlook.MailItem)
@@ -214,7 +214,7 @@ namespace YourAssistant4Outlook
                 // dropped so that only the folder path goes along as the target.
                 if (selectLabel.IndexOf(" > ") > 0)
                     selectLabel = selectLabel.Substring(selectLabel.IndexOf(" > ") + 3);
-                Globals.ThisAddIn.DoMessagesSort(iFolderId, selectLabel, m_senderProfile, inspector.CurrentItem);
+                Globals.ThisAddIn.DoMessagesSort(storeId, selectLabel, m_senderProfile, inspector.CurrentItem);
 
                 // Both controls are disabled after one sort so the same item cannot be filed twice
                 // from this inspector.
