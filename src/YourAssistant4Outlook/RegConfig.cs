@@ -59,10 +59,9 @@ namespace YourAssistant4Outlook
                     if (valueKind == RegistryValueKind.DWord)
                     {
                         object _value = userKey.GetValue(propertyId);
-                        string __value = _value.ToString();
                         // The DWord comes back signed and is taken bit for bit; a conversion failure
                         // is caught below and reported as false, leaving the ref argument unchanged.
-                        value = unchecked((uint)Convert.ToInt32(__value));
+                        value = unchecked((uint)Convert.ToInt32(_value.ToString()));
                         bRet = true;
                     }
                 }
@@ -335,8 +334,7 @@ namespace YourAssistant4Outlook
                     if (valueKind == RegistryValueKind.DWord)
                     {
                         object _value = _regKey.GetValue(property);
-                        string __value = _value.ToString();
-                        value = unchecked((uint)Convert.ToInt32(__value));
+                        value = unchecked((uint)Convert.ToInt32(_value.ToString()));
                         bRet = true;
                     }
                 }
