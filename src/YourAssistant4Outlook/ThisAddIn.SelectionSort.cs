@@ -339,10 +339,10 @@ namespace YourAssistant4Outlook
                     }
                     if (currentSelection[1] is Outlook.MeetingItem)
                     {
-                        Outlook.MeetingItem selectedMailItem = currentSelection[1] as Outlook.MeetingItem;
-                        if (selectedMailItem.Parent is Outlook.MAPIFolder)
+                        Outlook.MeetingItem selectedMeetingItem = currentSelection[1] as Outlook.MeetingItem;
+                        if (selectedMeetingItem.Parent is Outlook.MAPIFolder)
                         {
-                            Outlook.MAPIFolder parent = selectedMailItem.Parent as Outlook.MAPIFolder;
+                            Outlook.MAPIFolder parent = selectedMeetingItem.Parent as Outlook.MAPIFolder;
                             Db.MessageStores.GetStoreByMapiID(parent.StoreID, out mapStore);
                         }
                     }
@@ -380,8 +380,8 @@ namespace YourAssistant4Outlook
                         }
                         if (selected is Outlook.MeetingItem)
                         {
-                            Outlook.MeetingItem selectedMailItem = selected as Outlook.MeetingItem;
-                            selectedMailItem.Move(foundFolder);
+                            Outlook.MeetingItem selectedMeetingItem = selected as Outlook.MeetingItem;
+                            selectedMeetingItem.Move(foundFolder);
                         }
                         // Moving items can shrink the live selection. Once it is empty, the loop
                         // stops.
